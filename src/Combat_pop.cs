@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class Combat_pop : MonoBehaviour {
+
+    int tempsavant;
+	// Use this for initialization
+	void Start () {
+        tempsavant = (int)Time.time;
+        // Random offset so that stacked damage pop-ups do not overlap.
+        transform.localPosition = new Vector3(Random.Range(-0.73f, 0.73f), Random.Range(-0.103f, -0.603f),0);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        // Compares whole seconds, so lifetime runs between 0 and 1 s; missing the exact difference
+        // of 1 would keep it alive.
+        if (((int)Time.time - tempsavant) == 1)
+        {
+            Destroy(this.gameObject);
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+
+public class Scrollview : MonoBehaviour
+{
+    public GameObject content;
+    [SerializeField] private AchievementEngine AE;
+    [SerializeField] private GameObject prefabSucces;
+    [SerializeField] TextAsset lesucces;
+    //prendre tous les success dans ACHIEVEMENT ENGINE
+
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        loadAchievement();
+      
+    }
+
+    /// <summary>
+    /// Rebuilds the list: visible achievements, plus hidden ones only after unlocking.
+    /// </summary>
+    public void loadAchievement()
+    {
+        for (int i = 0; i < content.transform.childCount; i++)
+        {
+            // Destroy is deferred until the end of the frame, so the old children are still
+            // counted while the new ones are added.
+            Destroy(content.transform.GetChild(i).gameObject);
+        }
+
+
+        // Goes through T values 0 to 5; every one must be a key in _Achievements and
+        // _AchievementCounter.
+        for (int i = 0; i < 6; i++)
+        {
+            foreach (Achievement Achievementcourant in AE._Achievements[(T)i])
+            {
+
+                if (!Achievementcourant.Hidden || (Achievementcourant.Hidden && Achievementcourant.IsUnlocked))
+                {
+
+                    GameObject success = Instantiate(prefabSucces);
+                    success.transform.SetParent(content.transform);
+                    xmlreader reader = new xmlreader();
+                    reader.dictionary = lesucces;
+                    reader.Nombalise = Achievementcourant.Name;
+                    xmlreader reader2 = new xmlreader();
+                    reader2.dictionary = lesucces;
+                    reader2.Nombalise = Achievementcourant.Description;
+
+                    // Progress is the shared counter of the type divided by this achievement's
+                    // target, e.g. 3 of 10 shows 0.3 and "30%". Nothing caps it at 100%, and a
+                    // target of 0 gives infinity or NaN.
+                    success.GetComponent<AchivementUI>().set(reader.traduire(), reader2.traduire(), (float)AE._AchievementCounter[(T)i] / (float)Achievementcourant.CountToUnlock,(((float)AE._AchievementCounter[(T)i] / (float)Achievementcourant.CountToUnlock)*100).ToString()+"%");
+
+
+                }
+
+
+            }
+          
+
+        }
+
+      
+
+
+    }
+
+        // Update is called once per frame
+        void Update()
+    {
+
+    }
+}
