@@ -34,6 +34,7 @@ public class BoardCreator : MonoBehaviour
         encours,
         craft_inventaire,
         chest,
+        InLife,
     }
 
 

@@ -62,7 +62,7 @@ public class CraftTable : MonoBehaviour
             infocommande.gameObject.SetActive(true);
             // The prompt matches the control scheme that was active when the player entered the
             // trigger.
-            if (BoardCreator.Gc == BoardCreator.GameControl.clavier)
+            if (BoardCreator.Gc == BoardCreator.GameControl.mouse)
             {
                 infocommande.text = "Press C";
             }

@@ -76,7 +76,7 @@ public class playerControl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(BoardCreator.Gc==BoardCreator.GameControl.keyboard)
+        if(BoardCreator.Gc==BoardCreator.GameControl.mouse)
         {
             if (Input.GetKeyDown(KeyCode.I) && BoardCreator.GT != BoardCreator.Gamestatut.chest && BoardCreator.GT != BoardCreator.Gamestatut.InLife)
             {
