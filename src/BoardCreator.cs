@@ -162,8 +162,7 @@ public class BoardCreator : MonoBehaviour
 
 
         // Nothing is yielded before the end, so StartCoroutine runs all of this at once. Mobs
-        // spawned afterwards are not counted. Objects destroyed by clearmap in the same frame are
-        // still counted, because Destroy takes effect only after the current Update.
+        // spawned afterwards are not counted.
         for (int a = 0; a < GameObject.Find("BoardHolder").transform.childCount; a++)
         {
             GameObject laliste = GameObject.Find("BoardHolder").transform.GetChild(a).gameObject;
@@ -423,18 +422,20 @@ public class BoardCreator : MonoBehaviour
 
 
     /// <summary>
-    /// Destroy is deferred until after the current Update, so childCount stays fixed while this
-    /// loop runs. debutgarage is cleared so the next map starts the player in the first room unless
-    /// a save level sets it again.
+    /// Each object leaves the board before its deferred Destroy, so a board built in the same frame
+    /// does not count it among its own tiles. debutgarage is cleared so the next map starts the
+    /// player in the first room unless a save level sets it again.
     /// </summary>
     public void clearmap()
     {
         debutgarage = false;
         lessols.Clear();
 
-        for (int a = 0; a < boardHolder.transform.childCount; a++)
+        for (int a = boardHolder.transform.childCount - 1; a >= 0; a--)
         {
-            Destroy(boardHolder.transform.GetChild(a).gameObject);
+            GameObject ancien = boardHolder.transform.GetChild(a).gameObject;
+            ancien.transform.SetParent(null);
+            Destroy(ancien);
         }
 
     }

@@ -17,7 +17,9 @@ public class SurvivalWave : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
     {
-        
+        // A level with Survis on begins with a wave.
+        if (GameObject.Find("GameManager").GetComponent<BoardCreator>().Survis)
+            StartCoroutine(start(tmpSurvis));
 	}
 	
 	// Update is called once per frame
@@ -56,9 +58,10 @@ public class SurvivalWave : MonoBehaviour {
 				Destroy(leszombies[i]);
 		}
 		leszombies.Clear();
-		// The 5 s pause comes before the mob clear and the next map is generated.
+		// The 5 s pause comes before the mobs and the board are cleared and the next map is generated.
 		yield return new WaitForSeconds(5.0f);
 		GameObject.Find("GameManager").GetComponent<BoardCreator>().tuerToutlesMob();
+		GameObject.Find("GameManager").GetComponent<BoardCreator>().clearmap();
         GameObject.Find("GameManager").GetComponent<BoardCreator>().Survis = false;
         GameObject.Find("GameManager").GetComponent<BoardCreator>().generermapsuivante();
         print("survis terminé");

@@ -159,9 +159,9 @@ namespace UnityEngine
             var hit = new RaycastHit2D();
             float best = float.MaxValue;
             Vector2 dir = direction / direction.magnitude;
-            foreach (var box in Boxes())
+            foreach (var box in Host.Boxes)
             {
-                if ((layerMask & (1 << box.gameObject.layer)) == 0) continue;
+                if ((layerMask & (1 << box.gameObject.layer)) == 0 || !box.enabled || box.destroyed || !box.gameObject.activeInHierarchy) continue;
                 float t = Enter(origin, dir, box);
                 if (t <= distance && t < best)
                 {
