@@ -101,7 +101,10 @@ public class Sauvegarde : MonoBehaviour
                             if(i.equiper){
                                 // Equipping uses the last index, which assumes ajouter appends the
                                 // item at the end.
-                                invItem.EquiperArme(invItem.tailleInventaire()-1);
+                                if (i.item is Arme_Asset) invItem.EquiperArme(invItem.tailleInventaire()-1);
+                                else if (i.item is Piece_Equipement_Asset) invItem.EquiperEquipement(invItem.tailleInventaire()-1);
+                                else if (i.item is ArmeDistanceAsset) invItem.EquiperArmeDistance(invItem.tailleInventaire()-1);
+                                else if (i.item is MunitionAsset) invItem.EquiperMunition(invItem.tailleInventaire()-1);
                             }
                         }
                 }

@@ -37,7 +37,7 @@ namespace DiscordPresence
             p.Assets.LargeImageText = largeText ?? p.Assets.LargeImageText;
             p.Assets.SmallImageKey = smallKey ?? p.Assets.SmallImageKey;
             p.Assets.SmallImageText = smallText ?? p.Assets.SmallImageText;
-            p.Party.ID = partyId ?? p.Party.ID;
+            if (partyId != null) p.Party.ID = partyId;
             if (size != -1) p.Party.Size = size;
             if (max != -1) p.Party.Max = max;
             instance.matchSecret = match ?? instance.matchSecret;
