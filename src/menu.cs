@@ -224,9 +224,8 @@ public class menu : MonoBehaviour {
         listesauvegarde.GetComponent<Dropdown>().AddOptions(allsave);
         saveselect = listesauvegarde.GetComponent<Dropdown>().captionText.text;
 
-        // Only the count from Sauvegarde decides whether the buttons are disabled, not
-        // allsave.Count.
-        if (Sauvegarde.Nbsauvegarde() == 0)
+        // "common" is not a save, so the listed saves decide whether the buttons are disabled.
+        if (allsave.Count == 0)
         {
             listesauvegarde.GetComponentInChildren<Button>().interactable = false;
             listesauvegarde.GetComponentsInChildren<Button>()[2].interactable = false;

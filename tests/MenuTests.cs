@@ -89,6 +89,11 @@ public class MenuTests : GameTest
         Assert.Empty(Saves.options);
         Assert.False(Get<Button>("LoadSave").interactable);
         Assert.False(Get<Button>("DeleteSave").interactable);
+
+        Start("MainMenu");
+        Do("click menu listePartie");
+        Assert.False(Get<Button>("LoadSave").interactable);
+        Assert.False(Get<Button>("DeleteSave").interactable);
     }
 
     [Fact]
