@@ -74,6 +74,8 @@ public static class Commands
             bool label = go.transform.parent != null && go.transform.parent.gameObject.GetComponent<Selectable>() != null;
             if (go.GetComponent<Text>() is Text text && text.enabled && !label)
                 screen.Append("\n" + go.name + ": " + Flat(text.text));
+            if (go.GetComponent<Unitycoding.UIWidgets.TooltipTrigger>() is { tooltip.Length: > 0 } tip)
+                screen.Append("\n" + go.transform.parent.gameObject.name + "/" + go.name + " tip: " + Flat(tip.tooltip));
             if (go.GetComponent<Selectable>() is Selectable widget && !(widget is Toggle))
             {
                 screen.Append("\n[" + go.name + "]");

@@ -5,8 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Chest slots fill from index 0 with no gaps; the UI stops at the first empty slot, so a hole
-/// would hide the items after it.
+/// Chest slots fill from the first empty one; the UI skips empty slots.
 /// </summary>
 public class Chest : MonoBehaviour
 {
@@ -44,7 +43,7 @@ public class Chest : MonoBehaviour
         {
             if (this.objetsOfChest[i].item==null)
             {
-                break;
+                continue;
             }
             this.leslot[i].GetComponent<Image>().sprite = this.objetsOfChest[i].item.spr;
             this.leslot[i].GetComponent<Image>().color = new Color(1, 1, 1, 1);

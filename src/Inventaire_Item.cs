@@ -25,7 +25,7 @@ public class Inventaire_Item : MonoBehaviour
     public Button next_bt;
     public Button backbt;
     public GameObject obj;
-    int intervalmin;
+    public int intervalmin;
     int intervalmax;
     int pagemin = 1;
     int pagemax;
@@ -121,8 +121,9 @@ public class Inventaire_Item : MonoBehaviour
                 Inventory_objet i = inv[j];
                 i.equiper = false;
                 inv[j] = i;
-                // Assumes child j of this transform shows inv[j].
-                transform.GetChild(j).GetComponentInChildren<Item>().DeEquiper();
+                // Child j - intervalmin shows inv[j] while inv[j] is on the page shown.
+                if (j >= intervalmin && j < intervalmin + slots.Count)
+                    transform.GetChild(j - intervalmin).GetComponentInChildren<Item>().DeEquiper();
             }
         }
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.cac = null;
@@ -137,7 +138,8 @@ public class Inventaire_Item : MonoBehaviour
                 Inventory_objet i = inv[j];
                 i.equiper = false;
                 inv[j] = i;
-                transform.GetChild(j).GetComponentInChildren<Item>().DeEquiper();
+                if (j >= intervalmin && j < intervalmin + slots.Count)
+                    transform.GetChild(j - intervalmin).GetComponentInChildren<Item>().DeEquiper();
             }
         }
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.arc = null;
@@ -154,7 +156,8 @@ public class Inventaire_Item : MonoBehaviour
                 Inventory_objet i = inv[j];
                 i.equiper = false;
                 inv[j] = i;
-                transform.GetChild(j).GetComponentInChildren<Item>().DeEquiper();
+                if (j >= intervalmin && j < intervalmin + slots.Count)
+                    transform.GetChild(j - intervalmin).GetComponentInChildren<Item>().DeEquiper();
             }
         }
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.fleches = null;
@@ -174,7 +177,8 @@ public class Inventaire_Item : MonoBehaviour
                     Inventory_objet s = inv[j];
                     s.equiper = false;
                     inv[j] = s;
-                    transform.GetChild(j).GetComponentInChildren<Item>().DeEquiper();
+                    if (j >= intervalmin && j < intervalmin + slots.Count)
+                        transform.GetChild(j - intervalmin).GetComponentInChildren<Item>().DeEquiper();
                     switch (i.type_de_piece)
                     {
                         case Piece_equipement.tete:
@@ -295,6 +299,7 @@ public class Inventaire_Item : MonoBehaviour
             inv.Add(t);
             intervalmax++;
         }
+        verifier();
     }
 
     public void ajouter(Inventory_objet obj)
@@ -395,14 +400,15 @@ public class Inventaire_Item : MonoBehaviour
         {
             pagemax = 1;
         }
-        pages_txt.text = "Page 1/" + pagemax;
-        if (inv.Count <= slots.Count)
+        // The page shown stays the same.
+        pages_txt.text = "Page " + pagemin + "/" + pagemax;
+        if (inv.Count <= intervalmin + slots.Count)
         {
             intervalmax = inv.Count;
         }
         else
         {
-            intervalmax = slots.Count;
+            intervalmax = intervalmin + slots.Count;
             next_bt.interactable = true;
         }
     }
@@ -452,7 +458,7 @@ public class Inventaire_Item : MonoBehaviour
     public void next()
     {
         backbt.interactable = true;
-        intervalmin += 11;
+        intervalmin += 12;
         pagemin += 1;
         pages_txt.text = "Page " + pagemin + "/" + pagemax;
         // The displayed range is kept within inv. Next is disabled once the range reaches the last
@@ -476,14 +482,14 @@ public class Inventaire_Item : MonoBehaviour
         intervalmin -= 12;
         pagemin -= 1;
         pages_txt.text = "Page " + pagemin + "/" + pagemax;
-        // The start is clamped at 0 and the end at no less than the slot count. Back is disabled
-        // when the end would drop below that count.
+        // The start is clamped at 0 and the end follows it by a page. Back is disabled on the
+        // first page.
         if (intervalmin < 0)
         {
             intervalmin = 0;
         }
-        intervalmax -= 45;
-        if (intervalmax < slots.Count)
+        intervalmax = intervalmin + slots.Count;
+        if (intervalmax <= slots.Count)
         {
             intervalmax = slots.Count;
             backbt.interactable = false;

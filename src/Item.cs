@@ -164,8 +164,8 @@ public class Item : MonoBehaviour
 
 
     /// <summary>
-    /// Returns the index of this icon's slot among the grid's children, or -1 if the slot is not
-    /// found there.
+    /// Returns the inventory index this icon shows: its slot's index among the grid's children plus
+    /// the page's start, or -1 if the slot is not found there.
     /// </summary>
     public int positionDansinventaire()
     {
@@ -173,7 +173,7 @@ public class Item : MonoBehaviour
         {
             if(this.transform.parent.parent.GetChild(i).gameObject == this.transform.parent.gameObject)
             {
-                return i;
+                return i + this.transform.parent.parent.gameObject.GetComponent<Inventaire_Item>().intervalmin;
             }
         }
         return -1;

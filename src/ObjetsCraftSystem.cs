@@ -26,6 +26,8 @@ public class ObjetsCraftSystem : MonoBehaviour
         {
             List<ItemCraftRecipe> recipeList = transform.GetChild(j).gameObject.GetComponent<ObjetCraft>().recette;
             GameObject my_object = this.transform.GetChild(j).gameObject;
+            my_object.GetComponent<ObjetCraft>().PeuxEtreCraft = true;
+            my_object.GetComponent<ObjetCraft>().peuxEtreAmeliorer = true;
             string message;
             message = "Craft:\n";
             for (int i = 0; i < recipeList.Count; i++)
@@ -37,8 +39,7 @@ public class ObjetsCraftSystem : MonoBehaviour
                 else
                 {
                     message = $"{message}<color=#FF0000FF>";
-                    // This method only ever sets the flag to false; a single red ingredient marks
-                    // the entry as not craftable.
+                    // A single red ingredient marks the entry as not craftable.
                     my_object.GetComponentInChildren<ObjetCraft>().PeuxEtreCraft = false;
                 }
                 message = message + bdd.getItem(recipeList[i].Id_object).ItemName + ": " + InvItem.GetComponent<Inventaire_Item>().QuantiteeItem(bdd.getItem(recipeList[i].Id_object)) +"</color>/"+ recipeList[i].quantitee +"\n";
@@ -101,6 +102,7 @@ public class ObjetsCraftSystem : MonoBehaviour
                 GameObject.Find("CrafterButton").GetComponent<Button>().interactable = false;
                 g.GetComponent<ObjetCraft>().selectionner();
                 ObjetCraft.itemSelect = null;
+                break;
             }
         }
     }
@@ -127,9 +129,10 @@ public class ObjetsCraftSystem : MonoBehaviour
             {
                 if (!InvItem.GetComponent<Inventaire_Item>().EnPossedeAssez(bdd.getItem(recipeList[i].Id_object), recipeList[i].quantitee))
                 {
-                    GameObject.Find("CrafterButton").GetComponent<Button>().interactable = false;
+                    GameObject.Find("CrafterButton (1)").GetComponent<Button>().interactable = false;
                     g.GetComponent<ObjetCraft>().selectionner();
                     ObjetCraft.itemSelect = null;
+                    break;
                 }
             }
         }
