@@ -229,7 +229,7 @@ public class Inventaire_Item : MonoBehaviour
         t.equiper = true;
         inv[pos] = t;
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.fleches = (MunitionAsset)inv[pos].item;
-        GameObject.Find("Player").GetComponent<playerControl>().vitesseatk = GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.nbfleche = inv[pos].quantite;
+        GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.nbfleche = inv[pos].quantite;
     }
 
     public void EquiperArmeDistance(int pos)
