@@ -17,7 +17,7 @@ public class InventoryTests : GameTest
     private static string Tip(string name) => Get<TooltipTrigger>(name).tooltip;
     private static bool Orange(int slot) => Icon(slot).GetComponent<Image>().color.Equals(new Color(1f, 0.5f, 0f));
 
-    /// <summary>Through the console; first closes the inventory that a new game opens.</summary>
+    /// <summary>Through the console. The first I closes the inventory that a new game opens, so the player can walk.</summary>
     private static void Give(params int[] idAndCount)
     {
         Do("key I", "key Quote");
