@@ -24,7 +24,11 @@ public static class Commands
             case "press": Input.PressButton(arg); break;
             case "hold": Input.HoldButton(arg); break;
             case "release": Input.ReleaseButton(arg); break;
-            case "axis": Input.SetAxis(arg, Number(rest)); return "";
+            case "axis":
+                string axis = arg + " " + rest;
+                int space = axis.LastIndexOf(' ');
+                Input.SetAxis(axis.Substring(0, space), Number(axis.Substring(space + 1)));
+                return "";
             case "mouse": Input.mousePosition = new Vector3(Number(arg), Number(rest), 0); return "";
             case "wait": Host.Run(Number(arg)); return "";
             case "show": return Show();
