@@ -93,7 +93,7 @@ namespace UnityEngine
                     if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
                     if (!stand_in && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     object value = f.GetValue(source);
-                    if (value is IDictionary) continue;
+                    if (value is IDictionary && !stand_in) continue;
                     f.SetValue(target, Remap(value, map));
                 }
             }
