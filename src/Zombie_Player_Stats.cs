@@ -26,7 +26,7 @@ public class Zombie_Player_Stats : MonoBehaviour {
     private BoardCreator dj;
     // Use this for initialization
     void Start () {
-        dj = GameObject.Find("GameObject").GetComponent<BoardCreator>();
+        dj = GameObject.Find("GameManager").GetComponent<BoardCreator>();
         player_stats = GameObject.Find("Player").GetComponent<Player_stats>();
         // Integer division adds one step per full ZoneEvolutionXp areas; for example Area 12 with
         // step 5 gives +2×50, so xpmax is 200.
