@@ -45,7 +45,7 @@ public class KamikazeZombie : Zombie_IA
                         temps = Time.time;
                     }
                 }
-                positionatk = true;
+                positionatk = player != null;
             }
 
 

@@ -51,7 +51,7 @@ public class Zombie_Dog_IA : Zombie_IA {
                         GetComponent<Animator>().Play(AnimAtkName);
                         player.GetComponent<Player_stats>().subirDegats(degatsatk);
                     }
-                    positionatk = true;
+                    positionatk = player != null;
                 }
             }
             else

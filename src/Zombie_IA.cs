@@ -84,7 +84,7 @@ public class Zombie_IA : MonoBehaviour {
                             StartCoroutine(attack());
                     }
                 }
-                positionatk = true;
+                positionatk = player != null;
             }
 
             /******************mise a jour du mob*****************/
