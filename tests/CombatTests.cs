@@ -96,7 +96,7 @@ public class CombatTests : GameTest
 
         // A pickup rolls its kind at its start (or goes); the player touching it takes it.
         GameObject pickup = null;
-        while (pickup == null)
+        for (int i = 0; i < 50 && pickup == null; i++)
         {
             pickup = Object.Instantiate(Clone("Zombie").GetComponent<Zombie_Stats>().loot, new Vector3(90, 90, 0), Quaternion.identity);
             Do("wait 0.02");
@@ -110,7 +110,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void The_quick_bar_does_nothing_on_an_empty_or_recharging_slot_a_medkit_at_full_health_or_an_antidote_in_good_health()
+    public void The_quick_bar_does_nothing_on_an_empty_or_recharging_slot_a_medkit_at_full_health_or_an_antidote_in_good_health_and_heals_up_to_the_max()
     {
         Play();
         Do("press Fire1", "wait 0.3");
@@ -262,7 +262,7 @@ public class CombatTests : GameTest
         Assert.False(bar.activeSelf);
         Do("press Fire2", "wait 0.02");
         Assert.True(bar.activeSelf);
-        while (zombie.vie > 0) Do("wait 0.3", "press Fire2");
+        for (int i = 0; i < 10 && zombie.vie > 0; i++) Do("wait 0.3", "press Fire2");
         Assert.NotNull(Clone("Objet"));
         Assert.InRange(Stats.xp, 5, 9);
         Assert.Equal(monsters - 1, Board.Nbmonstre);
