@@ -161,7 +161,7 @@ namespace UnityEngine
             Vector2 dir = direction / direction.magnitude;
             foreach (var box in Host.Boxes)
             {
-                if ((layerMask & (1 << box.gameObject.layer)) == 0 || !box.enabled || box.destroyed || !box.gameObject.activeInHierarchy) continue;
+                if ((layerMask & (1 << box.gameObject.layer)) == 0 || !Live(box)) continue;
                 float t = Enter(origin, dir, box);
                 if (t <= distance && t < best)
                 {
@@ -199,13 +199,7 @@ namespace UnityEngine
             return Math.Abs(ca.x - cb.x) < (a.size.x + b.size.x) / 2 && Math.Abs(ca.y - cb.y) < (a.size.y + b.size.y) / 2;
         }
 
-        private static List<BoxCollider2D> Boxes()
-        {
-            var boxes = new List<BoxCollider2D>();
-            foreach (var box in Host.Boxes)
-                if (box.enabled && !box.destroyed && box.gameObject.activeInHierarchy) boxes.Add(box);
-            return boxes;
-        }
+        private static bool Live(BoxCollider2D box) => box.enabled && !box.destroyed && box.gameObject.activeInHierarchy;
 
         /// <summary>
         /// One fixed step: bodies move by their velocity, then each overlapping pair where one box is
@@ -217,7 +211,7 @@ namespace UnityEngine
                 if (!body.destroyed && body.gameObject.activeInHierarchy && body.velocity.magnitude > 0)
                     body.transform.position += (Vector3)(body.velocity * FixedStep);
 
-            var boxes = Boxes();
+            var boxes = Host.Boxes.FindAll(Live);
             var triggers = boxes.FindAll(b => b.isTrigger);
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             foreach (var a in boxes)
