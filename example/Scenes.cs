@@ -255,19 +255,6 @@ public static class Scenes
         Host.Set(kamikaze.GetComponent<KamikazeZombie>(), "tntexplosion", tnt);
         Host.Set(kamikaze.GetComponent<KamikazeZombie>(), "tmpdetonation", 1f);
         kamikaze.GetComponent<KamikazeZombie>().degatsatk = 20;
-        // The player-zombie, from area 4. Its loot and damage are not serialized: only its ajouterloot sets them.
-        var playerZombie = Prefab("PlayerZombie", "Mob", 12);
-        playerZombie.AddComponent<SpriteRenderer>();
-        Box(playerZombie, 0.8f, false);
-        Body(playerZombie);
-        Go("MinimapIcon", playerZombie);
-        var playerZombieBar = Go("Bar", Go("HealthCanvas", playerZombie, 0, 0.6f));
-        playerZombie.AddComponent<Zombie_Player_IA>();
-        var playerZombieLife = playerZombie.AddComponent<Zombie_Player_Stats>();
-        playerZombieLife.barre_vie = Img("Fill", playerZombieBar);
-        playerZombieLife.vie_txt = Label("Value", playerZombieBar);
-        playerZombieLife.vie_max = 30;
-        playerZombieLife.loot = pickup;
 
         var icon = Prefab("Item");
         icon.AddComponent<Image>();
@@ -515,7 +502,6 @@ public static class Scenes
             new BoardCreator.ApparitionMobs { lemob = zombie, zoneApparition = 1 },
             new BoardCreator.ApparitionMobs { lemob = dog, zoneApparition = 2 },
             new BoardCreator.ApparitionMobs { lemob = kamikaze, zoneApparition = 3 },
-            new BoardCreator.ApparitionMobs { lemob = playerZombie, zoneApparition = 4 },
         });
         board.areaUI = areaText;
         board.columns = board.rows = 50;

@@ -36,7 +36,7 @@ public class Arrow : MonoBehaviour
     {
         if (collider.gameObject.tag == "Mob")
         {
-            collider.gameObject.SendMessage("Applydommage", dgs);
+            collider.gameObject.GetComponent<Zombie_Stats>().Applydommage(dgs);
             arreter();
         }
         else if (collider.gameObject.tag == "mur")

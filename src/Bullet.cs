@@ -56,8 +56,8 @@ public class Bullet : MonoBehaviour
         }
         if (collider.gameObject.tag == "Mob")
         {
-            // Targets tagged "Mob" take it through their Applydommage (Zombie_Stats or Zombie_Player_Stats).
-            collider.gameObject.SendMessage("Applydommage", dgsAtk);
+            // Targets tagged "Mob" must carry Zombie_Stats.
+            collider.gameObject.GetComponent<Zombie_Stats>().Applydommage(dgsAtk);
             Instantiate(explosion, this.transform.position, Quaternion.identity);
             GetComponent<BoxCollider2D>().enabled = false;
             GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);

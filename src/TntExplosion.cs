@@ -41,7 +41,7 @@ public class TntExplosion : MonoBehaviour
         }
         else if (collision.gameObject.tag == "Mob")
         {
-            collision.gameObject.SendMessage("Applydommage", dgs);
+            collision.gameObject.GetComponent<Zombie_Stats>().Applydommage(dgs);
         }
     }
 

@@ -59,7 +59,7 @@ public class projectile : MonoBehaviour
 
         if (collider.gameObject.tag == "Mob")
         {
-            collider.gameObject.SendMessage("Applydommage", dgsAtk);
+            collider.gameObject.GetComponent<Zombie_Stats>().Applydommage(dgsAtk);
             GetComponent<BoxCollider2D>().enabled = false;
             this.GetComponent<SpriteRenderer>().color = new Color(0f, 0f, 0f, 0f);
 

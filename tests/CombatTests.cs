@@ -355,32 +355,6 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void C9_a_player_zombie_chases_hits_once_a_second_and_killed_gives_xp_and_its_consumables()
-    {
-        Play(4);
-        var zombie = Take("PlayerZombie");
-        // What makes a player-zombie hands it its loot and damage; nothing in the game does yet.
-        zombie.GetComponent<Zombie_Player_IA>().ajouterloot(2, 3, 1, 1, 4, 5);
-        float monsters = Board.Nbmonstre;
-        Do("wait 1");
-        Beside(zombie, -0.9f);
-        Do("wait 0.02");
-        Assert.Equal(95, Stats.vie);
-        Do("wait 0.9");
-        Assert.Equal(95, Stats.vie);
-        Do("wait 0.2");
-        Assert.Equal(90, Stats.vie);
-        Beside(zombie, -3);
-        Do("wait 1");
-        Assert.Equal(79, zombie.transform.position.x, 1);
-        Do("press Avant", "wait 0.3", "press Fire1", "wait 0.5", "press Avant", "press Avant", "wait 0.3", "press Fire1", "wait 0.5");
-        Assert.True(zombie == null);
-        Assert.InRange(Stats.xp, 50, 99);
-        Assert.Equal(monsters - 1, Board.Nbmonstre);
-        Assert.Equal(new[] { 7, 12, 3, 3 }, Bar.nbobjets);
-    }
-
-    [Fact]
     public void C10_pop_ups_and_explosions_go_the_vision_sets_layers_the_polygon_follows_the_sprite_and_ui_keeps_its_scale()
     {
         Play();

@@ -200,5 +200,7 @@ public class LevelTests : GameTest
         Assert.Equal("Dog(Clone),Zombie(Clone)", Kinds());
         Do("key M");
         Assert.Equal("Dog(Clone),Kamikaze(Clone),Zombie(Clone)", Kinds());
+        Do("key M");
+        Assert.Equal("Dog(Clone),Kamikaze(Clone),Zombie(Clone)", Kinds());
     }
 }
