@@ -110,6 +110,14 @@ public class Inventaire_Item : MonoBehaviour
         return 0;
     }
 
+    private Item iconeDe(int j)
+    {
+        foreach (Item icone in GetComponentsInChildren<Item>())
+            if (icone.positionDansinventaire() == j)
+                return icone;
+        return null;
+    }
+
     public void DeequiperArme()
     {
         // Unequipping a melee weapon also unequips the ammunition.
@@ -121,9 +129,9 @@ public class Inventaire_Item : MonoBehaviour
                 Inventory_objet i = inv[j];
                 i.equiper = false;
                 inv[j] = i;
-                // Child j - intervalmin shows inv[j] while inv[j] is on the page shown.
-                if (j >= intervalmin && j < intervalmin + slots.Count)
-                    transform.GetChild(j - intervalmin).GetComponentInChildren<Item>().DeEquiper();
+                // The icon showing inv[j], wherever a drag put it, while inv[j] is on the page shown.
+                if (iconeDe(j) != null)
+                    iconeDe(j).DeEquiper();
             }
         }
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.cac = null;
@@ -138,8 +146,8 @@ public class Inventaire_Item : MonoBehaviour
                 Inventory_objet i = inv[j];
                 i.equiper = false;
                 inv[j] = i;
-                if (j >= intervalmin && j < intervalmin + slots.Count)
-                    transform.GetChild(j - intervalmin).GetComponentInChildren<Item>().DeEquiper();
+                if (iconeDe(j) != null)
+                    iconeDe(j).DeEquiper();
             }
         }
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.arc = null;
@@ -156,8 +164,8 @@ public class Inventaire_Item : MonoBehaviour
                 Inventory_objet i = inv[j];
                 i.equiper = false;
                 inv[j] = i;
-                if (j >= intervalmin && j < intervalmin + slots.Count)
-                    transform.GetChild(j - intervalmin).GetComponentInChildren<Item>().DeEquiper();
+                if (iconeDe(j) != null)
+                    iconeDe(j).DeEquiper();
             }
         }
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.fleches = null;
@@ -177,8 +185,8 @@ public class Inventaire_Item : MonoBehaviour
                     Inventory_objet s = inv[j];
                     s.equiper = false;
                     inv[j] = s;
-                    if (j >= intervalmin && j < intervalmin + slots.Count)
-                        transform.GetChild(j - intervalmin).GetComponentInChildren<Item>().DeEquiper();
+                    if (iconeDe(j) != null)
+                        iconeDe(j).DeEquiper();
                     switch (i.type_de_piece)
                     {
                         case Piece_equipement.tete:
@@ -304,11 +312,13 @@ public class Inventaire_Item : MonoBehaviour
 
     public void ajouter(Inventory_objet obj)
     {
-        // An existing Construction entry is overwritten as a whole, including its quantity.
+        // An existing Construction entry gets the new quantity added to its own.
         // Everything else is appended, even when it duplicates an existing entry.
         if (existe(obj.item) && obj.item.typeItem == TypeItem.Construction)
         {
-            inv[getIndex(obj.item)] = obj;
+            Inventory_objet g = inv[getIndex(obj.item)];
+            g.quantite = g.quantite + obj.quantite;
+            inv[getIndex(obj.item)] = g;
         }
         else
         {
@@ -450,6 +460,7 @@ public class Inventaire_Item : MonoBehaviour
         {
             GameObject s = Instantiate(obj);
             s.GetComponent<Item>().Items = inv[i];
+            s.GetComponent<Item>().position = i;
             s.GetComponent<Item>().activer();
             s.transform.SetParent(slots[j].transform);
         }

@@ -16,6 +16,8 @@ public class Item : MonoBehaviour
     /// the colour to white, so reusing this object for an unequipped item keeps the old tint.
     /// </summary>
     public Inventaire_Item.Inventory_objet Items { get => items; set { items = value; GetComponent<Image>().sprite = items.item.spr; if (items.equiper) { GetComponent<Image>().color = new Color(1f, 0.5f, 0f); } } }
+    // The index in the inventory of the entry shown, set when the page is drawn; a drag keeps it.
+    public int position;
     private bool firstclick;
     private float time;
     // Start is called before the first frame update
@@ -54,8 +56,7 @@ public class Item : MonoBehaviour
                         // weapon. The two weapon kinds are exclusive.
                         this.transform.parent.parent.gameObject.GetComponent<Inventaire_Item>().DeequiperArmeDistance();
                         this.transform.parent.parent.gameObject.GetComponent<Inventaire_Item>().DeequiperArme();
-                        // The parent's index under the grid is the inventory position, so slot
-                        // order must match inventory order.
+                        // The icon keeps the inventory position of its entry, even after a drag.
                         this.transform.parent.parent.gameObject.GetComponent<Inventaire_Item>().EquiperArme(positionDansinventaire());
                         GetComponent<Image>().color = new Color(1f, 0.5f, 0f);
                     }
@@ -164,19 +165,11 @@ public class Item : MonoBehaviour
 
 
     /// <summary>
-    /// Returns the inventory index this icon shows: its slot's index among the grid's children plus
-    /// the page's start, or -1 if the slot is not found there.
+    /// Returns the inventory index this icon shows, wherever a drag has put it.
     /// </summary>
     public int positionDansinventaire()
     {
-        for(int i = 0; i<this.transform.parent.parent.childCount; i++)
-        {
-            if(this.transform.parent.parent.GetChild(i).gameObject == this.transform.parent.gameObject)
-            {
-                return i + this.transform.parent.parent.gameObject.GetComponent<Inventaire_Item>().intervalmin;
-            }
-        }
-        return -1;
+        return position;
     }
     public void DeEquiper()
     {

@@ -228,6 +228,7 @@ public class Player_stats : MonoBehaviour
         lvl = 1;
         xp = 0;
         xp_max = 100;
+        xp_txt.text = xp.ToString("0") + "/" + xp_max.ToString("##########");
         inv.vider();
         ps = PlayerStat.Bonne_sante;
         guerir();
@@ -375,7 +376,7 @@ public class Player_stats : MonoBehaviour
             }
         }
 
-        xp_txt.text = xp.ToString("##########") + "/" + xp_max.ToString("##########");
+        xp_txt.text = xp.ToString("0") + "/" + xp_max.ToString("##########");
     }
 
     void afficherUI()

@@ -331,6 +331,7 @@ public class CombatTests : GameTest
         Assert.Equal(100, Stats.vie_max);
         Assert.Equal(1, Stats.Lvl);
         Assert.Equal(0, Stats.xp);
+        Assert.Equal("0/100", Shown("XpText"));
         Assert.Equal(new[] { 0, 0, 0, 0 }, Bar.nbobjets);
         Assert.Equal(Player_stats.PlayerStat.Bonne_sante, Stats.Etatplayer());
         Assert.Null(GameObject.Find("DeadMenu"));
@@ -341,6 +342,7 @@ public class CombatTests : GameTest
     public void C8_xp_past_a_threshold_levels_up_adding_life_and_refilling_and_the_texts_and_bar_follow()
     {
         Play();
+        Assert.Equal("0/100", Shown("XpText"));
         Stats.subirDegats(50);
         Console("/getxp 150");
         Assert.Equal(2, Stats.Lvl);

@@ -113,6 +113,13 @@ public class InventoryTests : GameTest
         Do("click Slot3/Item(Clone) OnBeginDrag", "click Slot8 OnDrop", "click Slot8/Item(Clone) OnEndDrag");
         Assert.Equal(arrows, Icon(8));
         Assert.Null(Icon(3));
+        DoubleClick("Slot2/Item(Clone)");
+        DoubleClick("Slot8/Item(Clone)");
+        Assert.Equal(Asset(41), Stats.equipementjoueur.tete);
+        Assert.Equal(105, Stats.vie_max);
+        Assert.Equal(Asset(43), Stats.equipementjoueur.carquois.fleches);
+        DoubleClick("Slot8/Item(Clone)");
+        Assert.Null(Stats.equipementjoueur.carquois.fleches);
         var start = knife.transform.position;
         Do("click Slot0/Item(Clone) OnBeginDrag", "click Slot0/Item(Clone) OnDrag", "click Slot0/Item(Clone) OnEndDrag");
         Assert.Equal(knife, Icon(0));

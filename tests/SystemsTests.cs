@@ -105,9 +105,9 @@ public class SystemsTests : GameTest
         NewGame();
         Do("key I", "key Quote");
         Assert.Equal(BoardCreator.Gamestatut.pause, BoardCreator.GT);
-        Console("/tp exit", "/get 3 4", "/getxp 50", "/killall");
+        Console("/tp exit", "/get 3 4", "/get 3 2", "/getxp 50", "/killall");
         Assert.Equal(GameObject.FindGameObjectWithTag("exit").transform.position, Player.transform.position);
-        Assert.Contains("Leatherx4", Items());
+        Assert.Contains("Leatherx6", Items());
         Assert.Equal("Leather was added", Notice);
         Assert.Equal(50, Player.GetComponent<Player_stats>().xp);
         Assert.Equal(0, Board.Nbmonstre);
