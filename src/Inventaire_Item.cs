@@ -25,7 +25,7 @@ public class Inventaire_Item : MonoBehaviour
     public Button next_bt;
     public Button backbt;
     public GameObject obj;
-    public int intervalmin;
+    int intervalmin;
     int intervalmax;
     int pagemin = 1;
     int pagemax;
@@ -130,8 +130,7 @@ public class Inventaire_Item : MonoBehaviour
                 i.equiper = false;
                 inv[j] = i;
                 // The icon showing inv[j], wherever a drag put it, while inv[j] is on the page shown.
-                if (iconeDe(j) != null)
-                    iconeDe(j).DeEquiper();
+                iconeDe(j)?.DeEquiper();
             }
         }
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.cac = null;
@@ -146,8 +145,7 @@ public class Inventaire_Item : MonoBehaviour
                 Inventory_objet i = inv[j];
                 i.equiper = false;
                 inv[j] = i;
-                if (iconeDe(j) != null)
-                    iconeDe(j).DeEquiper();
+                iconeDe(j)?.DeEquiper();
             }
         }
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.arc = null;
@@ -164,8 +162,7 @@ public class Inventaire_Item : MonoBehaviour
                 Inventory_objet i = inv[j];
                 i.equiper = false;
                 inv[j] = i;
-                if (iconeDe(j) != null)
-                    iconeDe(j).DeEquiper();
+                iconeDe(j)?.DeEquiper();
             }
         }
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.fleches = null;
@@ -185,8 +182,7 @@ public class Inventaire_Item : MonoBehaviour
                     Inventory_objet s = inv[j];
                     s.equiper = false;
                     inv[j] = s;
-                    if (iconeDe(j) != null)
-                        iconeDe(j).DeEquiper();
+                    iconeDe(j)?.DeEquiper();
                     switch (i.type_de_piece)
                     {
                         case Piece_equipement.tete:
