@@ -607,9 +607,9 @@ public class BoardCreator : MonoBehaviour
     }
 
     /// <summary>
-    /// Floors go through the recording overload so they land in lessols. The edge passes use fixed
-    /// indexes: lines 0 and 49 get walls next to floor on lines 1 and 48. One cell can get walls
-    /// from several checks, and Trouverlesdoublons removes the extras.
+    /// Floors go through the recording overload so they land in lessols. The edge passes put walls
+    /// on the board's first and last lines next to floor on the lines just inside them. One cell
+    /// can get walls from several checks, and Trouverlesdoublons removes the extras.
     /// </summary>
     private void InstantiateTiles()
     {
@@ -639,17 +639,17 @@ public class BoardCreator : MonoBehaviour
         // droite bordure
         for (int i = 0; i < tiles.Length; i++)
         {
-            if (tiles[i][48] == TileType.Floor)
+            if (tiles[i][rows - 2] == TileType.Floor)
             {
-                InstantiateFromArray(wallTiles, i, 49);
+                InstantiateFromArray(wallTiles, i, rows - 1);
             }
         }
         //haut bordure
         for (int a = 0; a < tiles[0].Length; a++)
         {
-            if (tiles[48][a] == TileType.Floor)
+            if (tiles[columns - 2][a] == TileType.Floor)
             {
-                InstantiateFromArray(wallTiles, 49, a);
+                InstantiateFromArray(wallTiles, columns - 1, a);
             }
         }
 
@@ -661,9 +661,9 @@ public class BoardCreator : MonoBehaviour
                 InstantiateFromArray(wallTiles, i, 0);
             }
         }
-        if (tiles[1][48] == TileType.Floor && tiles[0][49] != TileType.Floor)
+        if (tiles[1][rows - 2] == TileType.Floor && tiles[0][rows - 1] != TileType.Floor)
         {
-            InstantiateFromArray(wallTiles, 0, 49);
+            InstantiateFromArray(wallTiles, 0, rows - 1);
 
         }
         if (tiles[1][1] == TileType.Floor && tiles[0][0] != TileType.Floor)
@@ -672,14 +672,14 @@ public class BoardCreator : MonoBehaviour
 
         }
 
-        if (tiles[48][48] == TileType.Floor && tiles[49][49] != TileType.Floor)
+        if (tiles[columns - 2][rows - 2] == TileType.Floor && tiles[columns - 1][rows - 1] != TileType.Floor)
         {
-            InstantiateFromArray(wallTiles, 49, 49);
+            InstantiateFromArray(wallTiles, columns - 1, rows - 1);
 
         }
-        if (tiles[48][1] == TileType.Floor && tiles[49][0] != TileType.Floor)
+        if (tiles[columns - 2][1] == TileType.Floor && tiles[columns - 1][0] != TileType.Floor)
         {
-            InstantiateFromArray(wallTiles, 49, 0);
+            InstantiateFromArray(wallTiles, columns - 1, 0);
 
         }
 
@@ -695,16 +695,16 @@ public class BoardCreator : MonoBehaviour
         }
         for (int i = 1; i < tiles.Length - 1; i++)
         {
-            if (tiles[i - 1][48] == TileType.Floor || tiles[i + 1][48] == TileType.Floor)
+            if (tiles[i - 1][rows - 2] == TileType.Floor || tiles[i + 1][rows - 2] == TileType.Floor)
             {
-                InstantiateFromArray(wallTiles, i, 49);
+                InstantiateFromArray(wallTiles, i, rows - 1);
             }
         }
         for (int a = 1; a < tiles[0].Length - 1; a++)
         {
-            if (tiles[48][a + 1] == TileType.Floor || tiles[48][a - 1] == TileType.Floor)
+            if (tiles[columns - 2][a + 1] == TileType.Floor || tiles[columns - 2][a - 1] == TileType.Floor)
             {
-                InstantiateFromArray(wallTiles, 49, a);
+                InstantiateFromArray(wallTiles, columns - 1, a);
             }
         }
         for (int i = 1; i < tiles.Length - 1; i++)

@@ -12,9 +12,9 @@ public class Combat_pop : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Compares whole seconds, so lifetime runs between 0 and 1 s; missing the exact difference
-        // of 1 would keep it alive.
-        if (((int)Time.time - tempsavant) == 1)
+        // Compares whole seconds, so lifetime runs between 0 and 1 s, or until the first frame
+        // after that.
+        if (((int)Time.time - tempsavant) >= 1)
         {
             Destroy(this.gameObject);
         }

@@ -71,6 +71,8 @@ public class DogZombie_Stats : Zombie_Stats
                 }
             }
             transform.GetChild(1).gameObject.SetActive(false);
+            // No hit lands during the delay below, so the death counts once.
+            GetComponent<BoxCollider2D>().enabled = false;
             // Exceptions are swallowed so that a missing achievement engine does not stop the rest
             // of the death handling.
             try { GameObject.Find("AchievementEngine").GetComponent<AchievementEngine>().MettreAjourSucces(T.KillMonster); }

@@ -171,7 +171,7 @@ public class GamepadPlayerControl : MonoBehaviour
                         // Debug only; this line is 2 units long and is not the ray actually cast.
                         Debug.DrawLine(this.transform.position + new Vector3(positionx, 0, 0), this.transform.position + new Vector3(direction, 0, 0) * 2);
 
-                        if (hit && hit.transform.gameObject.tag == "Mob")
+                        if (hit && hit.transform.gameObject.tag == "Mob" && GetComponent<playerControl>().Ps.equipementjoueur.cac != null)
                         {
                             // The int Range overload excludes its maximum, so the +1 makes
                             // degatsMax reachable, e.g. min 3 and max 5 gives 3, 4 or 5.

@@ -171,9 +171,8 @@ public class Sauvegarde : MonoBehaviour
                     }
             }
 
-        // This line runs only when the tag was not found, and it saves to the path built from the
-        // full save name rather than Game.xml.
-        doc.Save("Saves/" + nomarray[0] + "/" + nomsauvegarde);
+        // This line runs only when the tag was not found.
+        doc.Save("Saves/" + nomarray[0] + "/Game.xml");
         return "";
 
     }

@@ -159,9 +159,11 @@ public class menu : MonoBehaviour {
     public void play()
     {
         ac.Play();
-        // int.Parse throws on an empty or non-numeric seed field, and then no save is created and
-        // no scene loads.
-        IntRange.seed = int.Parse(GameObject.Find("seedfield").GetComponent<InputField>().text);
+        // An empty, non-numeric or too large seed creates no save and loads no scene.
+        int seed;
+        if (!int.TryParse(GameObject.Find("seedfield").GetComponent<InputField>().text, out seed))
+            return;
+        IntRange.seed = seed;
         // The seed must be set before Sauvegarde.Create, so world generation for the new run
         // follows it.
         IntRange.setSeed();

@@ -78,7 +78,7 @@ public class playerControl : MonoBehaviour
     {
         if(BoardCreator.Gc==BoardCreator.GameControl.mouse)
         {
-            if (Input.GetKeyDown(KeyCode.I) && BoardCreator.GT != BoardCreator.Gamestatut.chest && BoardCreator.GT != BoardCreator.Gamestatut.InLife)
+            if (Input.GetKeyDown(KeyCode.I) && BoardCreator.GT != BoardCreator.Gamestatut.chest && BoardCreator.GT != BoardCreator.Gamestatut.InLife && BoardCreator.GT != BoardCreator.Gamestatut.pause)
             {
                 openInventory();
             }

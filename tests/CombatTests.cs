@@ -154,6 +154,11 @@ public class CombatTests : GameTest
         Beside(zombie.gameObject, -1);
         Do("press Fire2");
         Assert.Equal(10, zombie.vie);
+
+        // The gamepad's trigger swings at the mob too, and hits nothing either.
+        Do("key Escape", "check ControlToggle on", "click menupause changerModControle", "key Escape");
+        Do("axis Sens 1", "axis X360_Triggers -1", "wait 0.02", "axis X360_Triggers 0");
+        Assert.Equal(10, zombie.vie);
     }
 
     [Fact]
@@ -249,6 +254,15 @@ public class CombatTests : GameTest
         float away = Vector3.Distance(dog.transform.position, home);
         Do("wait 1");
         Assert.Equal(away - 2, Vector3.Distance(dog.transform.position, home), 1);
+
+        // A dog hit again while it dies counts once.
+        float monsters = Board.Nbmonstre;
+        dog.GetComponent<Zombie_Stats>().vie = 1;
+        Beside(dog, -1);
+        Do("press Fire2", "wait 0.4");
+        Beside(dog, -1);
+        Do("press Fire2");
+        Assert.Equal(monsters - 1, Board.Nbmonstre);
     }
 
     [Fact]

@@ -22,8 +22,8 @@ public class LevelTests : GameTest
     private static void Console(string command) => Do("key Quote", "type Console " + command, "key Return", "key Quote");
 
     /// <summary>
-    /// One object a cell, floors inside the margin and enclosed by walls, one exit on a room tile,
-    /// mobs in every room but the first and counted.
+    /// One object a cell, every room tile a floor, floors inside the margin and enclosed by walls,
+    /// one exit on a room tile, mobs in every room but the first and counted.
     /// </summary>
     private static void AssertBoard()
     {
@@ -31,10 +31,15 @@ public class LevelTests : GameTest
         var cells = floors.Concat(OnBoard("mur")).GroupBy(o => ((int)o.transform.position.x, (int)o.transform.position.y)).ToList();
         Assert.All(cells, c => Assert.Single(c));
         var taken = cells.Select(c => c.Key).ToHashSet();
+        var floorCells = floors.Select(f => ((int)f.transform.position.x, (int)f.transform.position.y)).ToHashSet();
+        foreach (var r in Rooms)
+            for (int x = r.xPos; x < r.xPos + r.roomWidth; x++)
+                for (int y = r.yPos; y < r.yPos + r.roomHeight; y++)
+                    Assert.Contains((x, y), floorCells);
         foreach (var p in floors.Select(f => f.transform.position))
         {
-            Assert.InRange(p.x, 1, 48);
-            Assert.InRange(p.y, 1, 48);
+            Assert.InRange(p.x, 1, Board.columns - 2);
+            Assert.InRange(p.y, 1, Board.rows - 2);
             for (int dx = -1; dx <= 1; dx++)
                 for (int dy = -1; dy <= 1; dy++)
                     Assert.Contains(((int)p.x + dx, (int)p.y + dy), taken);
@@ -68,8 +73,10 @@ public class LevelTests : GameTest
     {
         Start("Tower_waves");
         Board.autoGeneration = false;
-        for (int seed = 1; seed <= 12; seed++)
+        for (int seed = 1; seed <= 16; seed++)
         {
+            // The last boards are 100 wide, the script's own size.
+            if (seed > 12) Board.columns = Board.rows = 100;
             Board.seedMap = seed * 7919;
             Do("key G");
             AssertBoard();

@@ -32,10 +32,10 @@ public class MenuTests : GameTest
         Assert.True(Get<InputField>("seedfield").interactable);
         Assert.True(Get<Button>("Play").interactable);
 
-        Do("click menu play");
-        Assert.Contains("FormatException", Assert.Single(Host.errors));
-        Host.errors.Clear();
+        Do("click menu play", "type seedfield 99999999999", "click menu play");
+        Assert.Empty(Host.errors);
         Assert.False(Directory.Exists("Saves/Save_Ana"));
+        Assert.Equal("MainMenu", Host.SceneName);
 
         Do("type seedfield 4321", "click menu play");
         Assert.NotNull(GameObject.Find("LoadingBar"));

@@ -80,6 +80,7 @@ namespace UnityEngine
         public static int Abs(int v) => Math.Abs(v);
         public static float Abs(float v) => Math.Abs(v);
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
+        public static float Min(float a, float b) => a < b ? a : b;
     }
 
     /// <summary>One generator for the whole game: after InitState the same draws repeat.</summary>
