@@ -99,7 +99,7 @@ public class Chest : MonoBehaviour
             // The inventory follows the chest panel, so both open and close together.
             inventory_UI.SetActive(ChestUI.activeSelf);
             UpdateUIChest();
-            inventory_UI.GetComponentInChildren<Inventaire_Item>().updateinventaire();
+            inventory_UI.GetComponentInChildren<Inventaire_Item>(true).updateinventaire();
             if (ChestUI.activeSelf)
             {
                 BoardCreator.GT = BoardCreator.Gamestatut.chest;

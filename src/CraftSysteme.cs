@@ -108,8 +108,7 @@ public class CraftSysteme : MonoBehaviour
         CreerLesObjetsCraftable();
     }
     /// <summary>
-    /// Rewrites the existing children in place; PeuxEtreCraft is only ever set to false here, never
-    /// back to true.
+    /// Rewrites the existing children in place, PeuxEtreCraft included.
     /// </summary>
     public void mettreajour()
     {
@@ -117,6 +116,7 @@ public class CraftSysteme : MonoBehaviour
         {
             GameObject objet = this.gameObject.transform.GetChild(i).gameObject;
             objet.GetComponentInChildren<ItemCraftSystem>().Item = bdd.getItemCraftable(j);
+            objet.GetComponentInChildren<ItemCraftSystem>().PeuxEtreCraft = true;
             string txt = "<color=#000000ff>" + objet.GetComponentInChildren<ItemCraftSystem>().Item.ItemName + "\n";
             for (int x = 0; x < objet.GetComponentInChildren<ItemCraftSystem>().Item.larecette.Count; x++)
             {
@@ -177,7 +177,7 @@ public class CraftSysteme : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes away every ingredient before adding the result, then refreshes the list so that the
+    /// Takes away every ingredient and adds the result, then refreshes the list so that the
     /// craftable state reflects the new counts.
     /// </summary>
     public void creerobjet()
@@ -187,8 +187,8 @@ public class CraftSysteme : MonoBehaviour
         {
             InvItem.GetComponent<Inventaire_Item>().retirer(bdd.getItem(item.larecette[i].Id_object), item.larecette[i].quantitee);
         }
-        mettreajour();
         InvItem.GetComponent<Inventaire_Item>().ajouter(item);
+        mettreajour();
         InvItem.GetComponent<Inventaire_Item>().updateinventaire();
         // When the recipe can no longer be made, deselects and reselects it so its colour and the
         // craft button update.

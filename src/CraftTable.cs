@@ -24,17 +24,17 @@ public class CraftTable : MonoBehaviour
         {
             UICrafttest.SetActive(!UICrafttest.activeSelf);
             inventory_UI.SetActive(UICrafttest.activeSelf);
-            inventory_UI.GetComponentInChildren<Inventaire_Item>().updateinventaire();
+            inventory_UI.GetComponentInChildren<Inventaire_Item>(true).updateinventaire();
 
             // Either a CraftSysteme or an ObjetsCraftSystem drives the panel; the list is rebuilt
-            // on each toggle.
-            if (UICrafttest.GetComponentInChildren<CraftSysteme>()!=null)
+            // on each toggle. The panel may have just closed, so inactive children count too.
+            if (UICrafttest.GetComponentInChildren<CraftSysteme>(true)!=null)
             {
-                UICrafttest.GetComponentInChildren<CraftSysteme>().ouvrir();
+                UICrafttest.GetComponentInChildren<CraftSysteme>(true).ouvrir();
             }
             else
             {
-                UICrafttest.GetComponentInChildren<ObjetsCraftSystem>().updateUI();
+                UICrafttest.GetComponentInChildren<ObjetsCraftSystem>(true).updateUI();
             }
             
             // Both panels share the same state, so this tells apart open from closed.

@@ -25,6 +25,7 @@ public class DoubleClick : MonoBehaviour
         }
         else
         {
+            firstclick = false;
             if (!GameObject.Find("chest").GetComponent<Chest>().Estvide(pos))
             {
                 GameObject.Find("chest").GetComponent<Chest>().recupererObjet(pos);

@@ -27,8 +27,8 @@ public class Item : MonoBehaviour
     }
 
     /// <summary>
-    /// Double-click handler. The first call only arms the timer. A second call within 0.5 s acts,
-    /// because Update clears firstclick after that window.
+    /// Double-click handler. The first call only arms the timer. A second call within 0.5 s acts
+    /// and disarms it, as Update does after that window.
     /// </summary>
     public void click()
     {
@@ -39,6 +39,7 @@ public class Item : MonoBehaviour
         }
         else
         {
+            firstclick = false;
             // Outside chest mode a double-click toggles equip. In chest mode it moves the whole
             // stack into the chest.
             if (BoardCreator.GT != BoardCreator.Gamestatut.chest)
@@ -131,15 +132,15 @@ public class Item : MonoBehaviour
                 GameObject.Find("chest").GetComponent<Chest>().ajouterItem(items.item, items.quantite);
                 this.transform.parent.parent.gameObject.GetComponent<Inventaire_Item>().retirer(items.item, items.quantite);
                 this.transform.parent.parent.gameObject.GetComponent<Inventaire_Item>().updateinventaire();
-                // After moving, the item is forced unequipped so the player doesn't keep stats
-                // from an item it no longer holds.
-                if (items.item is Arme_Asset)
+                // After moving, an equipped item is forced unequipped so the player doesn't keep
+                // stats from an item it no longer holds; what else is equipped stays.
+                if (items.item is Arme_Asset && items.equiper)
                 {
                     items.equiper =false;
                             this.transform.parent.parent.gameObject.GetComponent<Inventaire_Item>().DeequiperArme();
                     GetComponent<Image>().color = new Color(1f, 1f, 1f);
                 }
-                else if (items.item is Piece_Equipement_Asset)
+                else if (items.item is Piece_Equipement_Asset && items.equiper)
                 {
 
                     items.equiper = false;
@@ -147,13 +148,13 @@ public class Item : MonoBehaviour
                             this.transform.parent.parent.gameObject.GetComponent<Inventaire_Item>().DeequiperEquipement(pe.type_de_piece);
                     GetComponent<Image>().color = new Color(1f, 1f, 1f);
                 }
-                else if (items.item is ArmeDistanceAsset)
+                else if (items.item is ArmeDistanceAsset && items.equiper)
                 {
                     items.equiper = false;
                     this.transform.parent.parent.gameObject.GetComponent<Inventaire_Item>().DeequiperArmeDistance();
                     GetComponent<Image>().color = new Color(1f, 1f, 1f);
                 }
-                else if (items.item is MunitionAsset)
+                else if (items.item is MunitionAsset && items.equiper)
                 {
                     items.equiper = false;
                     this.transform.parent.parent.gameObject.GetComponent<Inventaire_Item>().DeequiperMunition();

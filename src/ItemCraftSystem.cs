@@ -51,6 +51,12 @@ public class ItemCraftSystem : MonoBehaviour
         estselectionner = !estselectionner;
         if (estselectionner)
         {
+            // Deselecting the old entry sets itemSelect to null and turns the button off, so it
+            // comes before the button is set and itemSelect assigned.
+            if (itemSelect!=null)
+            {
+                itemSelect.GetComponent<ItemCraftSystem>().selectionner();
+            }
             if (peuxEtreCraft)
             {
                 GetComponent<Image>().color = new Color(0, 1, 0);
@@ -63,12 +69,6 @@ public class ItemCraftSystem : MonoBehaviour
             }
 
 
-            // Deselecting the old entry sets itemSelect to null, so it is assigned only after that
-            // call.
-            if (itemSelect!=null)
-            {
-                itemSelect.GetComponent<ItemCraftSystem>().selectionner();
-            }
             itemSelect = this.gameObject;
             // Expects the layout entry, then its parent, then the CraftSysteme.
             this.gameObject.transform.parent.parent.gameObject.GetComponent<CraftSysteme>().Description = this.gameObject.transform.parent.gameObject.GetComponent<TooltipTrigger>().tooltip;
@@ -78,6 +78,7 @@ public class ItemCraftSystem : MonoBehaviour
         else
         {
             GetComponent<Image>().color = new Color(1, 1, 1);
+            GameObject.Find("CrafterButton").GetComponent<Button>().interactable = false;
             this.gameObject.transform.parent.parent.gameObject.GetComponent<CraftSysteme>().Description = "";
             itemSelect = null;
         }

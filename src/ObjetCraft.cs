@@ -17,7 +17,7 @@ public class ObjetCraft : MonoBehaviour
     public int posinv;
     [SerializeField]
     private List<Amelioration> lesameliorations;
-    private int lvlObjet=1;
+    private int lvlObjet=0;
 
     public List<Amelioration> Lesameliorations
     {

@@ -185,11 +185,15 @@ public class InventoryTests : GameTest
         Assert.Equal(6, Get<inventaire>("soin").nbobjets[0]);
         Assert.Equal(0, Inv.QuantiteeItem(Asset(21)));
         Assert.Equal(6, Inv.QuantiteeItem(Asset(22)));
+        Assert.Contains("lvl: 0\n25", Tip("CraftSoin"));
         Do("click CraftSoin selectionner", "click ObjetsCraftSystem AmeliorerObjet");
+        Assert.Equal(35, Stats.Tableaudegats[0]);
+        Assert.Equal(1, Get<ObjetCraft>("CraftSoin").LvlObjet);
+        Assert.Equal(4, Inv.QuantiteeItem(Asset(22)));
+        Do("click ObjetsCraftSystem AmeliorerObjet");
         Assert.Equal(50, Stats.Tableaudegats[0]);
-        Assert.Equal(2, Get<ObjetCraft>("CraftSoin").LvlObjet);
         Assert.Contains("lvl: 2(Max)\n50", Tip("CraftSoin"));
-        Assert.Equal(2, Inv.QuantiteeItem(Asset(22)));
+        Assert.Equal(0, Inv.QuantiteeItem(Asset(22)));
     }
 
     [Fact]
@@ -318,16 +322,16 @@ public class InventoryTests : GameTest
         Give(2, 1, 0, 1, 22, 6, 38, 1); // iron and wood for a knife; herbs and a potion
         Do("key C", "click CraftCouteau selectionner");
         Assert.True(Get<Button>("CrafterButton").interactable);
-        Do("click CraftSoin selectionner", "click ObjetsCraftSystem AmeliorerObjet");
+        Do("click CraftSoin selectionner", "click ObjetsCraftSystem AmeliorerObjet", "click ObjetsCraftSystem AmeliorerObjet");
         Assert.Equal(2, Get<ObjetCraft>("CraftSoin").LvlObjet);
         Assert.Null(ObjetCraft.itemSelect);
         Assert.False(Get<Button>("CrafterButton (1)").interactable);
         Do("click CraftSoin selectionner", "click ObjetsCraftSystem AmeliorerObjet");
-        Assert.Equal(2, Inv.QuantiteeItem(Asset(22)));
+        Assert.Equal(0, Inv.QuantiteeItem(Asset(22)));
     }
 
     [Fact]
-    public void The_chest_shows_what_follows_an_emptied_slot_and_ignores_a_double_click_on_an_empty_one()
+    public void The_chest_shows_what_follows_an_emptied_slot_ignores_a_double_click_on_an_empty_one_and_leaves_the_equipped_weapon()
     {
         NewGame();
         Walk("Vertical", 1);
@@ -340,5 +344,13 @@ public class InventoryTests : GameTest
         Assert.Equal("Emplacement vide", Tip("ChestSlot0"));
         Assert.Contains("Short bow", Tip("ChestSlot1"));
         Assert.Equal(3, Inv.inv.Count);
+
+        // A sword that is not equipped goes into the chest; the knife stays equipped.
+        Inv.ajouter(Asset(12));
+        Do("key C", "key C");
+        DoubleClick("Slot3/Item(Clone)");
+        Assert.Contains("Wooden", Tip("ChestSlot0"));
+        Assert.Equal(Asset(26), Stats.equipementjoueur.cac);
+        Assert.True(Inv.inv[0].equiper);
     }
 }

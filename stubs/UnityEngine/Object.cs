@@ -172,24 +172,25 @@ namespace UnityEngine
         }
 
         /// <summary>Looks at this object first, then its children depth first, skipping inactive ones.</summary>
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            var all = GetComponentsInChildren<T>();
-            return all.Length > 0 ? all[0] : default;
+            var found = new List<T>();
+            Collect(found, includeInactive);
+            return found.Count > 0 ? found[0] : default;
         }
 
         public T[] GetComponentsInChildren<T>()
         {
             var found = new List<T>();
-            Collect(found);
+            Collect(found, false);
             return found.ToArray();
         }
 
-        private void Collect<T>(List<T> found)
+        private void Collect<T>(List<T> found, bool includeInactive)
         {
             foreach (var c in components) if (c is T t) found.Add(t);
             foreach (var child in transform.children)
-                if (child.gameObject.active) child.gameObject.Collect(found);
+                if (includeInactive || child.gameObject.active) child.gameObject.Collect(found, includeInactive);
         }
 
         /// <summary>Active objects only; a name with '/' is a path ending in that object.</summary>
@@ -250,7 +251,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
     }
