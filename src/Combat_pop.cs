@@ -12,8 +12,8 @@ public class Combat_pop : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Compares whole seconds, so lifetime runs between 0 and 1 s, or until the first frame
-        // after that.
+        // Compares whole seconds, so the pop-up goes at the next whole second, 0 to 1 s after it
+        // came.
         if (((int)Time.time - tempsavant) >= 1)
         {
             Destroy(this.gameObject);

@@ -41,8 +41,8 @@ public class GamepadPlayerControl : MonoBehaviour
         if(BoardCreator.Gc==BoardCreator.GameControl.gamepad)
         {
                 // The inventory toggle is checked before the game-state test, so it still works
-                // while the inventory is open and the state is craft_inventaire.
-                if (Input.GetButtonDown("inventaire"))
+                // while the inventory is open and the state is craft_inventaire, but not in pause.
+                if (Input.GetButtonDown("inventaire") && BoardCreator.GT != BoardCreator.Gamestatut.pause)
                 {
                     GetComponent<playerControl>().invenoty_UI.SetActive(!GetComponent<playerControl>().invenoty_UI.activeSelf);
                     GetComponent<playerControl>().invenoty_UI.GetComponentInChildren<Inventaire_Item>().updateinventaire();
