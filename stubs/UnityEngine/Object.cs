@@ -171,7 +171,7 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        /// <summary>Looks at this object first, then its children depth first, skipping inactive ones.</summary>
+        /// <summary>Looks at this object first, then its children depth first, skipping inactive ones unless includeInactive.</summary>
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             var found = new List<T>();
