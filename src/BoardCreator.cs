@@ -829,7 +829,7 @@ public class BoardCreator : MonoBehaviour
         int randomIndex = UnityEngine.Random.Range(0, prefabs.Length);
         Vector3 position = new Vector3(xCoord, yCoord, 0f);
 
-        GameObject tileInstance = Instantiate(prefabs[randomIndex], position, Quaternion.identity) as GameObject;
+        GameObject tileInstance = Instantiate(prefabs[randomIndex], position, Quaternion.identity);
 
         tileInstance.transform.parent = boardHolder.transform;
     }
@@ -843,7 +843,7 @@ public class BoardCreator : MonoBehaviour
         int randomIndex = UnityEngine.Random.Range(0, prefabs.Length);
         Vector3 position = new Vector3(xCoord, yCoord, 0f);
 
-        GameObject tileInstance = Instantiate(prefabs[randomIndex], position, Quaternion.identity) as GameObject;
+        GameObject tileInstance = Instantiate(prefabs[randomIndex], position, Quaternion.identity);
         lessols.Add(tileInstance);
         tileInstance.transform.parent = boardHolder.transform;
     }

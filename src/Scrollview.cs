@@ -54,7 +54,7 @@ public class Scrollview : MonoBehaviour
                     // Progress is the shared counter of the type divided by this achievement's
                     // target, e.g. 3 of 10 shows 0.3 and "30%", capped at 100%. A target of 0
                     // shows 100%, or NaN with a counter of 0.
-                    success.GetComponent<AchivementUI>().set(reader.traduire(), reader2.traduire(), Mathf.Min(1f, (float)AE._AchievementCounter[(T)i] / (float)Achievementcourant.CountToUnlock),((Mathf.Min(1f, (float)AE._AchievementCounter[(T)i] / (float)Achievementcourant.CountToUnlock))*100).ToString()+"%");
+                    success.GetComponent<AchivementUI>().set(reader.traduire(), reader2.traduire(), Mathf.Min(1f, (float)AE._AchievementCounter[(T)i] / Achievementcourant.CountToUnlock),((Mathf.Min(1f, (float)AE._AchievementCounter[(T)i] / Achievementcourant.CountToUnlock))*100).ToString()+"%");
 
 
                 }

@@ -65,7 +65,7 @@ public class Zombie_Stats : MonoBehaviour {
             }
             if (items.Count != 0)
             {
-                var object1 = (GameObject)Instantiate(lootItem, this.transform.position, Quaternion.identity);
+                GameObject object1 = Instantiate(lootItem, this.transform.position, Quaternion.identity);
                 ItemAsset ia = items[Random.Range(0, items.Count)].item;
                 object1.GetComponent<lootItem>().changersprite(ia.spr, ia);
                 // Destroyed right away, so no item is given in this path.
@@ -108,7 +108,7 @@ public class Zombie_Stats : MonoBehaviour {
             }
             if (items.Count != 0)
             {
-                var object1 = (GameObject)Instantiate(lootItem, this.transform.position, Quaternion.identity);
+                GameObject object1 = Instantiate(lootItem, this.transform.position, Quaternion.identity);
                 ItemAsset ia = items[Random.Range(0, items.Count)].item;
                 object1.GetComponent<lootItem>().changersprite(ia.spr, ia);
             }
