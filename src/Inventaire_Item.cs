@@ -126,9 +126,9 @@ public class Inventaire_Item : MonoBehaviour
         {
             if (inv[j].item.typeItem == TypeItem.Arme && inv[j].equiper)
             {
-                Inventory_objet i = inv[j];
-                i.equiper = false;
-                inv[j] = i;
+                Inventory_objet entree = inv[j];
+                entree.equiper = false;
+                inv[j] = entree;
                 // The icon showing inv[j], wherever a drag put it, while inv[j] is on the page shown.
                 iconeDe(j)?.DeEquiper();
             }
@@ -142,9 +142,9 @@ public class Inventaire_Item : MonoBehaviour
         {
             if (inv[j].item.typeItem == TypeItem.Distance && inv[j].equiper)
             {
-                Inventory_objet i = inv[j];
-                i.equiper = false;
-                inv[j] = i;
+                Inventory_objet entree = inv[j];
+                entree.equiper = false;
+                inv[j] = entree;
                 iconeDe(j)?.DeEquiper();
             }
         }
@@ -159,9 +159,9 @@ public class Inventaire_Item : MonoBehaviour
         {
             if (inv[j].item.typeItem == TypeItem.Munitions && inv[j].equiper)
             {
-                Inventory_objet i = inv[j];
-                i.equiper = false;
-                inv[j] = i;
+                Inventory_objet entree = inv[j];
+                entree.equiper = false;
+                inv[j] = entree;
                 iconeDe(j)?.DeEquiper();
             }
         }
@@ -176,14 +176,14 @@ public class Inventaire_Item : MonoBehaviour
         {
             if (inv[j].item.typeItem == TypeItem.Piece_equipement && inv[j].equiper)
             {
-                Piece_Equipement_Asset i = (Piece_Equipement_Asset)inv[j].item;
-                if (i.type_de_piece == p)
+                Piece_Equipement_Asset piece = (Piece_Equipement_Asset)inv[j].item;
+                if (piece.type_de_piece == p)
                 {
-                    Inventory_objet s = inv[j];
-                    s.equiper = false;
-                    inv[j] = s;
+                    Inventory_objet entree = inv[j];
+                    entree.equiper = false;
+                    inv[j] = entree;
                     iconeDe(j)?.DeEquiper();
-                    switch (i.type_de_piece)
+                    switch (piece.type_de_piece)
                     {
                         case Piece_equipement.tete:
                             GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.tete = null;
@@ -196,17 +196,17 @@ public class Inventaire_Item : MonoBehaviour
                             break;
                     }
                     // Health keeps its ratio. With 50/100 health, removing 20 max leaves 40/80.
-                    float bof = GameObject.Find("Player").GetComponent<Player_stats>().vie / GameObject.Find("Player").GetComponent<Player_stats>().vie_max;
-                    GameObject.Find("Player").GetComponent<Player_stats>().vie_max -= i.ptsViEnPlus;
-                    GameObject.Find("Player").GetComponent<Player_stats>().vie = GameObject.Find("Player").GetComponent<Player_stats>().vie_max * bof;
-                    GameObject.Find("Player").GetComponent<Player_stats>().ResistanceEmpoisonement -= i.ptsdef;
+                    float ratioVie = GameObject.Find("Player").GetComponent<Player_stats>().vie / GameObject.Find("Player").GetComponent<Player_stats>().vie_max;
+                    GameObject.Find("Player").GetComponent<Player_stats>().vie_max -= piece.ptsViEnPlus;
+                    GameObject.Find("Player").GetComponent<Player_stats>().vie = GameObject.Find("Player").GetComponent<Player_stats>().vie_max * ratioVie;
+                    GameObject.Find("Player").GetComponent<Player_stats>().ResistanceEmpoisonement -= piece.ptsdef;
                     // Resistance and speed are clamped at zero. The unclamped amount is not
                     // remembered, so equipping again may not give back the same totals.
                     if(GameObject.Find("Player").GetComponent<Player_stats>().ResistanceEmpoisonement < 0)
                     {
                         GameObject.Find("Player").GetComponent<Player_stats>().ResistanceEmpoisonement = 0;
                     }
-                    GameObject.Find("Player").GetComponent<Player_stats>().speed -= i.speed;
+                    GameObject.Find("Player").GetComponent<Player_stats>().speed -= piece.speed;
                     if (GameObject.Find("Player").GetComponent<Player_stats>().speed < 0)
                     {
                         GameObject.Find("Player").GetComponent<Player_stats>().speed = 0;
@@ -220,55 +220,55 @@ public class Inventaire_Item : MonoBehaviour
 
     public void EquiperArme(int pos)
     {
-        Inventory_objet t = inv[pos];
-        t.equiper = true;
-        inv[pos] = t;
+        Inventory_objet entree = inv[pos];
+        entree.equiper = true;
+        inv[pos] = entree;
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.cac = (Arme_Asset)inv[pos].item;
         GameObject.Find("Player").GetComponent<playerControl>().vitesseatk = GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.cac.vitesseatk;
     }
 
     public void EquiperMunition(int pos)
     {
-        Inventory_objet t = inv[pos];
-        t.equiper = true;
-        inv[pos] = t;
+        Inventory_objet entree = inv[pos];
+        entree.equiper = true;
+        inv[pos] = entree;
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.fleches = (MunitionAsset)inv[pos].item;
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.nbfleche = inv[pos].quantite;
     }
 
     public void EquiperArmeDistance(int pos)
     {
-        Inventory_objet t = inv[pos];
-        t.equiper = true;
-        inv[pos] = t;
+        Inventory_objet entree = inv[pos];
+        entree.equiper = true;
+        inv[pos] = entree;
         GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.arc = (ArmeDistanceAsset)inv[pos].item;
         GameObject.Find("Player").GetComponent<playerControl>().vitesseatk = GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.carquois.arc.vitesseatk;
     }
 
     public void EquiperEquipement(int pos)
     {
-        Inventory_objet oo = inv[pos];
-        oo.equiper = true;
-        inv[pos] = oo;
-        Piece_Equipement_Asset i = (Piece_Equipement_Asset)inv[pos].item;
-        switch (i.type_de_piece)
+        Inventory_objet entree = inv[pos];
+        entree.equiper = true;
+        inv[pos] = entree;
+        Piece_Equipement_Asset piece = (Piece_Equipement_Asset)inv[pos].item;
+        switch (piece.type_de_piece)
         {
             case Piece_equipement.tete:
-                GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.tete = (Piece_Equipement_Asset)inv[pos].item;
+                GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.tete = piece;
                 break;
             case Piece_equipement.buste:
-                GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.corps = (Piece_Equipement_Asset)inv[pos].item;
+                GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.corps = piece;
                 break;
             case Piece_equipement.botte:
-                GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.bottes = (Piece_Equipement_Asset)inv[pos].item;
+                GameObject.Find("Player").GetComponent<Player_stats>().equipementjoueur.bottes = piece;
                 break;
         }
         // Same ratio rule: with 50/100 health, adding 20 max gives 60/120.
-        float bof = GameObject.Find("Player").GetComponent<Player_stats>().vie / GameObject.Find("Player").GetComponent<Player_stats>().vie_max;
-        GameObject.Find("Player").GetComponent<Player_stats>().vie_max += i.ptsViEnPlus;
-        GameObject.Find("Player").GetComponent<Player_stats>().vie = GameObject.Find("Player").GetComponent<Player_stats>().vie_max * bof;
-        GameObject.Find("Player").GetComponent<Player_stats>().ResistanceEmpoisonement += i.ptsdef;
-        GameObject.Find("Player").GetComponent<Player_stats>().speed += i.speed;
+        float ratioVie = GameObject.Find("Player").GetComponent<Player_stats>().vie / GameObject.Find("Player").GetComponent<Player_stats>().vie_max;
+        GameObject.Find("Player").GetComponent<Player_stats>().vie_max += piece.ptsViEnPlus;
+        GameObject.Find("Player").GetComponent<Player_stats>().vie = GameObject.Find("Player").GetComponent<Player_stats>().vie_max * ratioVie;
+        GameObject.Find("Player").GetComponent<Player_stats>().ResistanceEmpoisonement += piece.ptsdef;
+        GameObject.Find("Player").GetComponent<Player_stats>().speed += piece.speed;
     }
 
     public void ajouter(ItemAsset obj)
@@ -279,28 +279,28 @@ public class Inventaire_Item : MonoBehaviour
             // time, even when an entry already exists.
             if (obj.typeItem == TypeItem.Construction || obj.typeItem == TypeItem.Munitions)
             {
-                Inventory_objet g = inv[getIndex(obj)];
-                g.quantite = g.quantite + 1;
-                inv[getIndex(obj)] = g;
+                Inventory_objet entree = inv[getIndex(obj)];
+                entree.quantite = entree.quantite + 1;
+                inv[getIndex(obj)] = entree;
             }
             else
             {
-                Inventory_objet t;
-                t.item = obj;
-                t.quantite = 1;
-                t.equiper = false;
-                inv.Add(t);
+                Inventory_objet entree;
+                entree.item = obj;
+                entree.quantite = 1;
+                entree.equiper = false;
+                inv.Add(entree);
                 // Each new entry also widens the displayed range by one.
                 intervalmax++;
             }
         }
         else
         {
-            Inventory_objet t;
-            t.item = obj;
-            t.quantite = 1;
-            t.equiper = false;
-            inv.Add(t);
+            Inventory_objet entree;
+            entree.item = obj;
+            entree.quantite = 1;
+            entree.equiper = false;
+            inv.Add(entree);
             intervalmax++;
         }
         verifier();
@@ -312,9 +312,9 @@ public class Inventaire_Item : MonoBehaviour
         // Everything else is appended, even when it duplicates an existing entry.
         if (existe(obj.item) && obj.item.typeItem == TypeItem.Construction)
         {
-            Inventory_objet g = inv[getIndex(obj.item)];
-            g.quantite = g.quantite + obj.quantite;
-            inv[getIndex(obj.item)] = g;
+            Inventory_objet entree = inv[getIndex(obj.item)];
+            entree.quantite = entree.quantite + obj.quantite;
+            inv[getIndex(obj.item)] = entree;
         }
         else
         {
@@ -454,11 +454,11 @@ public class Inventaire_Item : MonoBehaviour
         // Fills slot j from inv[i] and stops at the end of the range or at the last slot.
         for (int i = intervalmin, j = 0; i < intervalmax && j < slots.Count; i++, j++)
         {
-            GameObject s = Instantiate(obj);
-            s.GetComponent<Item>().Items = inv[i];
-            s.GetComponent<Item>().position = i;
-            s.GetComponent<Item>().activer();
-            s.transform.SetParent(slots[j].transform);
+            GameObject icone = Instantiate(obj);
+            icone.GetComponent<Item>().Items = inv[i];
+            icone.GetComponent<Item>().position = i;
+            icone.GetComponent<Item>().activer();
+            icone.transform.SetParent(slots[j].transform);
         }
     }
 
@@ -514,19 +514,19 @@ public class Inventaire_Item : MonoBehaviour
         {
             if (inv[i].item.name == item.name)
             {
-                Inventory_objet t;
-                t.item = inv[i].item;
-                t.quantite = inv[i].quantite - quant;
+                Inventory_objet entree;
+                entree.item = inv[i].item;
+                entree.quantite = inv[i].quantite - quant;
                 // A stack that is left over after removal is always unequipped.
-                t.equiper = false;
-                if (t.quantite == 0)
+                entree.equiper = false;
+                if (entree.quantite == 0)
                 {
                     inv.RemoveAt(i);
                     intervalmax--;
                 }
                 else
                 {
-                    inv[i] = t;
+                    inv[i] = entree;
                 }
             }
         }
