@@ -18,13 +18,13 @@ public class ArmeDistanceAsset : ItemAsset
 
     public override string Tostring()
     {
-        string engte = GameObject.Find("ObjectEngine").GetComponent<ObjectTraductionEngine>().traduireMot(this.type_arme.ToString());
+        string typearmetraduit = GameObject.Find("ObjectEngine").GetComponent<ObjectTraductionEngine>().traduireMot(this.type_arme.ToString());
         string vitessetext = GameObject.Find("ObjectEngine").GetComponent<ObjectTraductionEngine>().traduireMot("Vitesse");
         string distancetext = GameObject.Find("ObjectEngine").GetComponent<ObjectTraductionEngine>().traduireMot("DistanceMax");
         string typearmetxt = GameObject.Find("ObjectEngine").GetComponent<ObjectTraductionEngine>().traduireMot("TypeArme");
         // Dps is degats / vitesseatk. For example, 10 / 2 gives 5. A zero vitesseatk yields
         // infinity in float.
-        return base.Tostring() + "\n<color=#000000ff><i>"+ typearmetxt+":" + engte + "\nDps : " + degats / vitesseatk + "\n" + vitessetext + ": " + vitesseatk + "\n"+ distancetext+ ": " + distance + "</i></color>";
+        return base.Tostring() + "\n<color=#000000ff><i>"+ typearmetxt+":" + typearmetraduit + "\nDps : " + degats / vitesseatk + "\n" + vitessetext + ": " + vitesseatk + "\n"+ distancetext+ ": " + distance + "</i></color>";
     }
 
 }

@@ -20,7 +20,7 @@ public class Arme_Asset : ItemAsset
 
     public override string Tostring()
     {
-        string engte = GameObject.Find("ObjectEngine").GetComponent<ObjectTraductionEngine>().traduireMot(this.type_arme.ToString());
+        string typearmetraduit = GameObject.Find("ObjectEngine").GetComponent<ObjectTraductionEngine>().traduireMot(this.type_arme.ToString());
         string degatsmin = GameObject.Find("ObjectEngine").GetComponent<ObjectTraductionEngine>().traduireMot("Degats min");
         string degatsmax = GameObject.Find("ObjectEngine").GetComponent<ObjectTraductionEngine>().traduireMot("Degats max");
         string vitessetext = GameObject.Find("ObjectEngine").GetComponent<ObjectTraductionEngine>().traduireMot("Vitesse");
@@ -28,7 +28,7 @@ public class Arme_Asset : ItemAsset
 
         // Dps uses the mean damage over speed. For example, min 4 and max 8 at speed 2 gives
         // (8+4)/2/2 = 3.
-        return base.Tostring() + "\n<color=#000000ff>"+ typearmetxt + ":" + engte + "</color>\n<color=#000000ff><i>" + degatsmin + ": " + degatsMin + "</i>\n</color><color=#000000ff><i>" + degatsmax + ": " + degatsMax + "</i></color>\n<color=#000000ff>Dps : " + (degatsMax +degatsMin)/2/ vitesseatk+ "</color>\n<color=#000000ff>"+vitessetext+": " + vitesseatk + "</color>";
+        return base.Tostring() + "\n<color=#000000ff>"+ typearmetxt + ":" + typearmetraduit + "</color>\n<color=#000000ff><i>" + degatsmin + ": " + degatsMin + "</i>\n</color><color=#000000ff><i>" + degatsmax + ": " + degatsMax + "</i></color>\n<color=#000000ff>Dps : " + (degatsMax +degatsMin)/2/ vitesseatk+ "</color>\n<color=#000000ff>"+vitessetext+": " + vitesseatk + "</color>";
     }
 
     public float DegatsMoyen()

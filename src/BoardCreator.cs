@@ -165,22 +165,22 @@ public class BoardCreator : MonoBehaviour
         // spawned afterwards are not counted.
         for (int a = 0; a < GameObject.Find("BoardHolder").transform.childCount; a++)
         {
-            GameObject laliste = GameObject.Find("BoardHolder").transform.GetChild(a).gameObject;
+            GameObject enfant = GameObject.Find("BoardHolder").transform.GetChild(a).gameObject;
 
-            nbpositiongameobject[(int)laliste.transform.position.x][(int)laliste.transform.position.y]++;
+            nbpositiongameobject[(int)enfant.transform.position.x][(int)enfant.transform.position.y]++;
         }
 
 
 
         for (int a = 0; a < GameObject.Find("BoardHolder").transform.childCount; a++)
         {
-            GameObject laliste = GameObject.Find("BoardHolder").transform.GetChild(a).gameObject;
-            if (laliste.tag != "exit")
+            GameObject enfant = GameObject.Find("BoardHolder").transform.GetChild(a).gameObject;
+            if (enfant.tag != "exit")
             {
-                if (nbpositiongameobject[(int)laliste.transform.position.x][(int)laliste.transform.position.y] > 1)
+                if (nbpositiongameobject[(int)enfant.transform.position.x][(int)enfant.transform.position.y] > 1)
                 {
-                    nbpositiongameobject[(int)laliste.transform.position.x][(int)laliste.transform.position.y]--;
-                    Destroy(laliste);
+                    nbpositiongameobject[(int)enfant.transform.position.x][(int)enfant.transform.position.y]--;
+                    Destroy(enfant);
                 }
             }
 
@@ -503,14 +503,14 @@ public class BoardCreator : MonoBehaviour
         player.transform.position = playerPos;
         // The exit goes on a random tile of a random room, possibly the first. Integer
         // Random.Range excludes the max, so x stays within xPos..xPos+roomWidth-1.
-        int i2 = UnityEngine.Random.Range(0, rooms.Length);
-        int x = UnityEngine.Random.Range(rooms[i2].xPos, rooms[i2].xPos + rooms[i2].roomWidth);
-        int y = UnityEngine.Random.Range(rooms[i2].yPos, rooms[i2].yPos + rooms[i2].roomHeight);
+        int salleSortie = UnityEngine.Random.Range(0, rooms.Length);
+        int x = UnityEngine.Random.Range(rooms[salleSortie].xPos, rooms[salleSortie].xPos + rooms[salleSortie].roomWidth);
+        int y = UnityEngine.Random.Range(rooms[salleSortie].yPos, rooms[salleSortie].yPos + rooms[salleSortie].roomHeight);
 
-        GameObject a2 = Instantiate(sortie);
-        a2.transform.position = new Vector3(x, y, 0);
+        GameObject laSortie = Instantiate(sortie);
+        laSortie.transform.position = new Vector3(x, y, 0);
 
-        a2.transform.SetParent(boardHolder.transform);
+        laSortie.transform.SetParent(boardHolder.transform);
 
     }
 
@@ -838,7 +838,7 @@ public class BoardCreator : MonoBehaviour
     /// The bool is never read. It only selects this overload, which also records the tile in
     /// lessols.
     /// </summary>
-    void InstantiateFromArray(GameObject[] prefabs, float xCoord, float yCoord, bool test)
+    void InstantiateFromArray(GameObject[] prefabs, float xCoord, float yCoord, bool estSol)
     {
         int randomIndex = UnityEngine.Random.Range(0, prefabs.Length);
         Vector3 position = new Vector3(xCoord, yCoord, 0f);
