@@ -88,23 +88,23 @@ public class Sauvegarde : MonoBehaviour
                     {
                         foreach (XmlNode childItem in child)
                         {
-                            XmlNodeList child2 = childItem.ChildNodes;
-                            Inventaire_Item.Inventory_objet i;
-                            i.item = invItem.getitem(int.Parse(child2.Item(0).InnerText));
-                            i.quantite = int.Parse(child2.Item(1).InnerText);
-                            if(int.Parse(child2.Item(2).InnerText) == 1){
-                                i.equiper = true;
+                            XmlNodeList champs = childItem.ChildNodes;
+                            Inventaire_Item.Inventory_objet entree;
+                            entree.item = invItem.getitem(int.Parse(champs.Item(0).InnerText));
+                            entree.quantite = int.Parse(champs.Item(1).InnerText);
+                            if(int.Parse(champs.Item(2).InnerText) == 1){
+                                entree.equiper = true;
                             } else {
-                                i.equiper = false;
+                                entree.equiper = false;
                             }
-                            invItem.ajouter(i);
-                            if(i.equiper){
+                            invItem.ajouter(entree);
+                            if(entree.equiper){
                                 // Equipping uses the last index, which assumes ajouter appends the
                                 // item at the end.
-                                if (i.item is Arme_Asset) invItem.EquiperArme(invItem.tailleInventaire()-1);
-                                else if (i.item is Piece_Equipement_Asset) invItem.EquiperEquipement(invItem.tailleInventaire()-1);
-                                else if (i.item is ArmeDistanceAsset) invItem.EquiperArmeDistance(invItem.tailleInventaire()-1);
-                                else if (i.item is MunitionAsset) invItem.EquiperMunition(invItem.tailleInventaire()-1);
+                                if (entree.item is Arme_Asset) invItem.EquiperArme(invItem.tailleInventaire()-1);
+                                else if (entree.item is Piece_Equipement_Asset) invItem.EquiperEquipement(invItem.tailleInventaire()-1);
+                                else if (entree.item is ArmeDistanceAsset) invItem.EquiperArmeDistance(invItem.tailleInventaire()-1);
+                                else if (entree.item is MunitionAsset) invItem.EquiperMunition(invItem.tailleInventaire()-1);
                             }
                         }
                 }
@@ -445,10 +445,10 @@ public class Sauvegarde : MonoBehaviour
             
             if (line != null && line !="-1")
             {
-                string[] test = line.Split(' ');
+                string[] champs = line.Split(' ');
                 Chest.ObjetsChest item;
-                item.item = bdd.getItem(int.Parse(test[0]));
-                item.quantite = int.Parse(test[1]);
+                item.item = bdd.getItem(int.Parse(champs[0]));
+                item.quantite = int.Parse(champs[1]);
 
                 line = sr.ReadLine();
                 int i = 0;
@@ -461,12 +461,11 @@ public class Sauvegarde : MonoBehaviour
                 while (line != null)
                 {
                     print(line);
-                    test = line.Split(' ');
-                    Chest.ObjetsChest item2;
-                    item2.item = bdd.getItem(int.Parse(test[0]));
-                    item2.quantite = int.Parse(test[1]);
+                    champs = line.Split(' ');
+                    item.item = bdd.getItem(int.Parse(champs[0]));
+                    item.quantite = int.Parse(champs[1]);
                     i += 1;
-                    objetsOfChest[i] = item2;
+                    objetsOfChest[i] = item;
                     line = sr.ReadLine();
                     
                     
