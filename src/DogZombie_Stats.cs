@@ -47,19 +47,19 @@ public class DogZombie_Stats : Zombie_Stats
             // qualifies, then one is picked uniformly. With a roll of 0.3 and chances 0.5 and 0.2,
             // only the first can drop. At most one item drops.
             float drop = Random.Range(0f, 1f);
-            List<ItemDropable> is_go_drop = new List<ItemDropable>();
+            List<ItemDropable> items = new List<ItemDropable>();
             for(int i=0;i< item_dropables.Count; i++)
             {
                 if (drop <= item_dropables[i].chance_poucentage)
                 {
-                    is_go_drop.Add(item_dropables[i]);
+                    items.Add(item_dropables[i]);
                 }
             }
-            if (is_go_drop.Count != 0)
+            if (items.Count != 0)
             {
-                GameObject loot = Instantiate(lootItem, transform.position, Quaternion.identity);
-                ItemAsset go_drop = is_go_drop[Random.Range(0, is_go_drop.Count)].item;
-                loot.GetComponent<lootItem>().changersprite(go_drop.spr,go_drop);
+                GameObject objetloot = Instantiate(lootItem, transform.position, Quaternion.identity);
+                ItemAsset item = items[Random.Range(0, items.Count)].item;
+                objetloot.GetComponent<lootItem>().changersprite(item.spr,item);
             }
             if (GetComponent<Zombie_IA>().positionatk)
             {

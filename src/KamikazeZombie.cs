@@ -50,13 +50,13 @@ public class KamikazeZombie : Zombie_IA
 
 
             // flipX false points the ray left (-1), and true points it right.
-            int a = 1;
+            int multipl = 1;
             if (GetComponent<SpriteRenderer>().flipX == false)
             {
-                a = -1;
+                multipl = -1;
             }
 
-            hit = Physics2D.Raycast(transform.position, new Vector2(a, 0), 1f, test);
+            hit = Physics2D.Raycast(transform.position, new Vector2(multipl, 0), 1f, test);
             if (hit && hit.transform.gameObject.tag == "Player")
             {
                 player = hit.transform.gameObject;
@@ -69,8 +69,8 @@ public class KamikazeZombie : Zombie_IA
 
             // Above and below, the ray reaches 2 units instead of 1, and a hit also copies the
             // player's facing onto the zombie.
-            a = 1;
-            hit = Physics2D.Raycast(transform.position, new Vector2(0, a), 2f, test);
+            multipl = 1;
+            hit = Physics2D.Raycast(transform.position, new Vector2(0, multipl), 2f, test);
             if (hit && hit.transform.gameObject.tag == "Player")
             {
                 player = hit.transform.gameObject;
@@ -81,8 +81,8 @@ public class KamikazeZombie : Zombie_IA
                 }
             }
 
-            a = -1;
-            hit = Physics2D.Raycast(transform.position, new Vector2(0, a), 2f, test);
+            multipl = -1;
+            hit = Physics2D.Raycast(transform.position, new Vector2(0, multipl), 2f, test);
             if (hit && hit.transform.gameObject.tag == "Player")
             {
                 player = hit.transform.gameObject;
@@ -99,10 +99,10 @@ public class KamikazeZombie : Zombie_IA
 
     private void BOOM()
     {
-        GameObject a = Instantiate(tntexplosion, transform.position, Quaternion.identity);
+        GameObject explosion = Instantiate(tntexplosion, transform.position, Quaternion.identity);
         // The explosion's damage comes from this zombie's attack value and replaces TntExplosion's
         // default of 50.
-        a.GetComponent<TntExplosion>().dgs = degatsatk;
+        explosion.GetComponent<TntExplosion>().dgs = degatsatk;
     }
 
 

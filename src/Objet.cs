@@ -88,8 +88,8 @@ public class Objet : MonoBehaviour
         }
         // The pick is an index into the list of passed rolls, and the switch maps that index
         // straight to a type; this matches the list only because the thresholds nest.
-        int alea2 = UnityEngine.Random.Range(0, lesobjets.Count);
-        switch (alea2)
+        int tirage = UnityEngine.Random.Range(0, lesobjets.Count);
+        switch (tirage)
         {
             //objet soin
             case 0:

@@ -27,11 +27,11 @@ public class Zombie_Player_IA : MonoBehaviour {
     /// </summary>
     public void donnerLoot()
     {
-        inventaire tmp = player.GetComponent<Player_stats>().inv;
-        tmp.setinventaire(0, nbsoins);
-        tmp.setinventaire(1, nbcouteau);
-        tmp.setinventaire(2, nbantidote);
-        tmp.setinventaire(3, nbarmes);
+        inventaire inv = player.GetComponent<Player_stats>().inv;
+        inv.setinventaire(0, nbsoins);
+        inv.setinventaire(1, nbcouteau);
+        inv.setinventaire(2, nbantidote);
+        inv.setinventaire(3, nbarmes);
     }
 
     /// <summary>

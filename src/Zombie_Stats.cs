@@ -54,22 +54,22 @@ public class Zombie_Stats : MonoBehaviour {
             Destroy(Instantiate(loot, transform.position, Quaternion.identity));
             // One roll is shared by every entry; each item with a chance at or above the roll is
             // eligible, and one is picked at random.
-            float tmp = Random.Range(0f, 1f);
+            float drop = Random.Range(0f, 1f);
             List<ItemDropable> items = new List<ItemDropable>();
             for (int i = 0; i < item_dropables.Count; i++)
             {
-                if (tmp <= item_dropables[i].chance_poucentage)
+                if (drop <= item_dropables[i].chance_poucentage)
                 {
                     items.Add(item_dropables[i]);
                 }
             }
             if (items.Count != 0)
             {
-                GameObject object1 = Instantiate(lootItem, this.transform.position, Quaternion.identity);
-                ItemAsset ia = items[Random.Range(0, items.Count)].item;
-                object1.GetComponent<lootItem>().changersprite(ia.spr, ia);
+                GameObject objetloot = Instantiate(lootItem, this.transform.position, Quaternion.identity);
+                ItemAsset item = items[Random.Range(0, items.Count)].item;
+                objetloot.GetComponent<lootItem>().changersprite(item.spr, item);
                 // Destroyed right away, so no item is given in this path.
-                Destroy(object1);
+                Destroy(objetloot);
             }
             Destroy(this.gameObject);
         }
@@ -97,26 +97,26 @@ public class Zombie_Stats : MonoBehaviour {
             dj.Nbmonstre--;
             player_stats.donnerXp(Random.Range(xpmini, xpmax));
             Instantiate(loot, transform.position, Quaternion.identity);
-            float tmp = Random.Range(0f, 1f);
+            float drop = Random.Range(0f, 1f);
             List<ItemDropable> items = new List<ItemDropable>();
             for(int i = 0; i < item_dropables.Count; i++)
             {
-                if (tmp <= item_dropables[i].chance_poucentage)
+                if (drop <= item_dropables[i].chance_poucentage)
                 {
                     items.Add(item_dropables[i]);
                 }
             }
             if (items.Count != 0)
             {
-                GameObject object1 = Instantiate(lootItem, this.transform.position, Quaternion.identity);
-                ItemAsset ia = items[Random.Range(0, items.Count)].item;
-                object1.GetComponent<lootItem>().changersprite(ia.spr, ia);
+                GameObject objetloot = Instantiate(lootItem, this.transform.position, Quaternion.identity);
+                ItemAsset item = items[Random.Range(0, items.Count)].item;
+                objetloot.GetComponent<lootItem>().changersprite(item.spr, item);
             }
             // Poison is possible only if the zombie was in attack range when it died.
             if (GetComponent<Zombie_IA>().positionatk)
             {
-                float possComp = pourcentageChanceEmp - GameObject.Find("Player").GetComponent<Player_stats>().ResistanceEmpoisonement;
-                if (Random.Range(0.0f, 1.0f) <= possComp)
+                float chance = pourcentageChanceEmp - GameObject.Find("Player").GetComponent<Player_stats>().ResistanceEmpoisonement;
+                if (Random.Range(0.0f, 1.0f) <= chance)
                 {
                     GameObject.Find("Player").GetComponent<Player_stats>().empoisonne();
                 }
