@@ -15,7 +15,7 @@ public class Drag : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHandler
         transform.localScale = new Vector3(1, 1, 1);
     }
 
-    public void OnBeginDrag(PointerEventData eventata)
+    public void OnBeginDrag(PointerEventData eventData)
     {
         itemBeginDragged = this.gameObject;
         startposition = this.transform.position;
@@ -25,12 +25,12 @@ public class Drag : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHandler
         GetComponent<CanvasGroup>().blocksRaycasts = false;
     }
 
-    public void OnDrag(PointerEventData eventata)
+    public void OnDrag(PointerEventData eventData)
     {
         this.transform.position = Input.mousePosition;
     }
 
-    public void OnEndDrag(PointerEventData eventata)
+    public void OnEndDrag(PointerEventData eventData)
     {
         itemBeginDragged = null;
         GetComponent<CanvasGroup>().blocksRaycasts = true;

@@ -7,12 +7,12 @@ using UnityEngine;
 public class GamepadPlayerControl : MonoBehaviour
 {
     /// <summary>
-    /// Minimum seconds between two item uses on the right trigger; temps2 holds the time of the
+    /// Minimum seconds between two item uses on the right trigger; tempsutilisation holds the time of the
     /// last use.
     /// </summary>
     private float vitesseutilisats=0.2f;
     float temps;
-    float temps2;
+    float tempsutilisation;
     /// <summary>
     /// Seconds required between two melee swings; Start replaces it with the equipped weapon's own
     /// value when one is equipped.
@@ -32,7 +32,7 @@ public class GamepadPlayerControl : MonoBehaviour
         // Both timers start at the current time, so the first swing and the first item use must
         // wait one full delay after spawn.
         temps = Time.time;
-        temps2 = Time.time;
+        tempsutilisation = Time.time;
     }
 
     // Update is called once per frame
@@ -82,9 +82,9 @@ public class GamepadPlayerControl : MonoBehaviour
                 if(GetComponent<playerControl>().Ps.Etatplayer()!= Player_stats.PlayerStat.mort)
                 {
                     //soigner
-                    if (Input.GetAxis("X360_Triggers")==1 && GetComponent<playerControl>().inv.Getnbobjet(GetComponent<playerControl>().inv.getpos()) != 0 && Time.time - temps2 > vitesseutilisats)
+                    if (Input.GetAxis("X360_Triggers")==1 && GetComponent<playerControl>().inv.Getnbobjet(GetComponent<playerControl>().inv.getpos()) != 0 && Time.time - tempsutilisation > vitesseutilisats)
                     {
-                        temps2 = Time.time;
+                        tempsutilisation = Time.time;
                         int pos = GetComponent<playerControl>().inv.getpos();
                         //med
                         if (pos == 0 && GetComponent<playerControl>().Ps.estblesse())

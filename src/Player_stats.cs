@@ -398,8 +398,7 @@ public class Player_stats : MonoBehaviour
         try
         {
             lesstats_txt[5].text = vie.ToString();
-            float xpe = resistanceEmpoisonement * 100;
-            lesstats_txt[6].text = xpe.ToString("F1") + "%";
+            lesstats_txt[6].text = (resistanceEmpoisonement * 100).ToString("F1") + "%";
         }
         catch
         {

@@ -31,7 +31,7 @@ public class playerControl : MonoBehaviour
 
     public GameObject invenoty_UI;
     float temps;
-    float temps2;
+    float tempsutilisation;
     public GameObject UICrafttest;
 
     // le temps ou on a charge l'arc
@@ -48,7 +48,7 @@ public class playerControl : MonoBehaviour
 
 
         temps = Time.time;
-        temps2 = Time.time;
+        tempsutilisation = Time.time;
 
 
 
@@ -88,9 +88,9 @@ public class playerControl : MonoBehaviour
                 //soigner
                 if (Input.GetButtonDown("Fire1") && inv.Getnbobjet(inv.getpos()) != 0)
                 {
-                    if (Time.time - temps2 > vitesseutilisats)
+                    if (Time.time - tempsutilisation > vitesseutilisats)
                     {
-                        temps2 = Time.time;
+                        tempsutilisation = Time.time;
                         int pos = inv.getpos();
                         //med
                         if (pos == 0 && Ps.estblesse() && inv.peutetreutiliser[0])
