@@ -37,8 +37,8 @@ public class Zombie_Dog_IA : Zombie_IA {
             {
                 if (player != null && Vector3.Distance(player.transform.position, transform.position) > distanceAtk)
                 {
-                    float newdepl = vitesse * Time.deltaTime;
-                    transform.position = Vector3.MoveTowards(transform.position, player.transform.position, newdepl);
+                    float step = vitesse * Time.deltaTime;
+                    transform.position = Vector3.MoveTowards(transform.position, player.transform.position, step);
                     GetComponent<Animator>().Play("walkSide 0");
                     positionatk = false;
                 }
@@ -58,11 +58,11 @@ public class Zombie_Dog_IA : Zombie_IA {
             {
                 // Leaving range clears the target, so it must be set again before the dog chases.
                 player = null;
-                float newdepl = vitesse * Time.deltaTime;
+                float step = vitesse * Time.deltaTime;
                 // Within 1 unit of the start the dog counts as home and plays idle.
                 if (Vector3.Distance(posdepart, transform.position) > 1)
                 {
-                    transform.position = Vector3.MoveTowards(transform.position, posdepart, newdepl);
+                    transform.position = Vector3.MoveTowards(transform.position, posdepart, step);
                     GetComponent<Animator>().Play("walkSide 0");
                 }
                 else

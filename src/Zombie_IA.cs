@@ -66,8 +66,8 @@ public class Zombie_IA : MonoBehaviour {
         {
             if (player != null && Vector3.Distance(player.transform.position, this.transform.position) > distanceAtk)
             {
-                float tmp = vitesse * Time.deltaTime;
-                transform.position = Vector3.MoveTowards(transform.position, player.transform.position, tmp);
+                float step = vitesse * Time.deltaTime;
+                transform.position = Vector3.MoveTowards(transform.position, player.transform.position, step);
                 positionatk = false;
             }
             else
