@@ -195,9 +195,9 @@ public class CraftSysteme : MonoBehaviour
         if (!ItemCraftSystem.itemSelect.GetComponent<ItemCraftSystem>().PeuxEtreCraft)
         {
             GameObject.Find("CrafterButton").GetComponent<Button>().interactable = false;
-            GameObject temp = ItemCraftSystem.itemSelect;
+            GameObject selection = ItemCraftSystem.itemSelect;
             ItemCraftSystem.itemSelect.GetComponent<ItemCraftSystem>().selectionner();
-            temp.GetComponent<ItemCraftSystem>().selectionner();
+            selection.GetComponent<ItemCraftSystem>().selectionner();
         }
         if (!this.GetComponent<AudioSource>().isPlaying)
         {

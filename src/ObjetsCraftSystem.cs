@@ -25,9 +25,9 @@ public class ObjetsCraftSystem : MonoBehaviour
         for (int j = 0; j < 4; j++)
         {
             List<ItemCraftRecipe> recipeList = transform.GetChild(j).gameObject.GetComponent<ObjetCraft>().recette;
-            GameObject my_object = this.transform.GetChild(j).gameObject;
-            my_object.GetComponent<ObjetCraft>().PeuxEtreCraft = true;
-            my_object.GetComponent<ObjetCraft>().peuxEtreAmeliorer = true;
+            GameObject objet = this.transform.GetChild(j).gameObject;
+            objet.GetComponent<ObjetCraft>().PeuxEtreCraft = true;
+            objet.GetComponent<ObjetCraft>().peuxEtreAmeliorer = true;
             string message;
             message = "Craft:\n";
             for (int i = 0; i < recipeList.Count; i++)
@@ -40,30 +40,30 @@ public class ObjetsCraftSystem : MonoBehaviour
                 {
                     message = $"{message}<color=#FF0000FF>";
                     // A single red ingredient marks the entry as not craftable.
-                    my_object.GetComponentInChildren<ObjetCraft>().PeuxEtreCraft = false;
+                    objet.GetComponentInChildren<ObjetCraft>().PeuxEtreCraft = false;
                 }
                 message = message + bdd.getItem(recipeList[i].Id_object).ItemName + ": " + InvItem.GetComponent<Inventaire_Item>().QuantiteeItem(bdd.getItem(recipeList[i].Id_object)) +"</color>/"+ recipeList[i].quantitee +"\n";
             }
-            message = message + "lvl: " + my_object.GetComponent<ObjetCraft>().LvlObjet;
+            message = message + "lvl: " + objet.GetComponent<ObjetCraft>().LvlObjet;
             // LvlObjet indexes Lesameliorations. With 3 upgrades, levels 0 to 2 list the next
             // recipe and level 3 shows (Max).
-            if ( my_object.GetComponent<ObjetCraft>().LvlObjet < my_object.GetComponent<ObjetCraft>().Lesameliorations.Count ) {
+            if ( objet.GetComponent<ObjetCraft>().LvlObjet < objet.GetComponent<ObjetCraft>().Lesameliorations.Count ) {
                 message = $"{message}\n";
                 message += GameObject.Find("Player").GetComponent<Player_stats>().Tableaudegats[j] + "\n";
                 // The next upgrade's recipe is the one at the current level.
-                List<ItemCraftRecipe> recipeList2 = my_object.GetComponent<ObjetCraft>().Lesameliorations[my_object.GetComponent<ObjetCraft>().LvlObjet].recette;
-                for (int l = 0; l < recipeList2.Count; l++)
+                List<ItemCraftRecipe> upgradeRecipeList = objet.GetComponent<ObjetCraft>().Lesameliorations[objet.GetComponent<ObjetCraft>().LvlObjet].recette;
+                for (int l = 0; l < upgradeRecipeList.Count; l++)
                 {
-                    if (InvItem.GetComponent<Inventaire_Item>().EnPossedeAssez(bdd.getItem(recipeList2[l].Id_object), recipeList2[l].quantitee))
+                    if (InvItem.GetComponent<Inventaire_Item>().EnPossedeAssez(bdd.getItem(upgradeRecipeList[l].Id_object), upgradeRecipeList[l].quantitee))
                     {
                         message = $"{message}<color=#00FF00FF>";
                     }
                     else
                     {
                         message = $"{message}<color=#FF0000FF>";
-                        my_object.GetComponentInChildren<ObjetCraft>().peuxEtreAmeliorer = false;
+                        objet.GetComponentInChildren<ObjetCraft>().peuxEtreAmeliorer = false;
                     }
-                    message = message + bdd.getItem(recipeList2[l].Id_object).ItemName + ": " + InvItem.GetComponent<Inventaire_Item>().QuantiteeItem(bdd.getItem(recipeList2[l].Id_object)) + "</color>/" + recipeList2[l].quantitee + "\n";
+                    message = message + bdd.getItem(upgradeRecipeList[l].Id_object).ItemName + ": " + InvItem.GetComponent<Inventaire_Item>().QuantiteeItem(bdd.getItem(upgradeRecipeList[l].Id_object)) + "</color>/" + upgradeRecipeList[l].quantitee + "\n";
                 }
             }
             else
@@ -72,7 +72,7 @@ public class ObjetsCraftSystem : MonoBehaviour
                 message += GameObject.Find("Player").GetComponent<Player_stats>().Tableaudegats[j] + "\n";
             }
             // The whole tooltip is replaced on every call.
-            my_object.GetComponent<Unitycoding.UIWidgets.TooltipTrigger>().tooltip = message;
+            objet.GetComponent<Unitycoding.UIWidgets.TooltipTrigger>().tooltip = message;
         }
     }
 
