@@ -64,16 +64,16 @@ public class AchievementEngine : MonoBehaviour
                 if (_achievementCounter[type] >= a.CountToUnlock)
                 {
                     a.IsUnlocked = true;
-					// Two readers share the same text asset: x looks up the name and xx the
-					// description.
-					xmlreader x = new xmlreader();
-					x.dictionary = lessucces;
-					x.Nombalise = a.Name;
+					// Two readers share the same text asset: one looks up the name and the other
+					// the description.
+					xmlreader nameReader = new xmlreader();
+					nameReader.dictionary = lessucces;
+					nameReader.Nombalise = a.Name;
 
-					xmlreader xx = new xmlreader();
-					xx.dictionary = lessucces;
-					xx.Nombalise = a.Description;
-                    StartCoroutine(NotificationSystem.afficherAchievement(x.traduire(), xx.traduire()));
+					xmlreader descriptionReader = new xmlreader();
+					descriptionReader.dictionary = lessucces;
+					descriptionReader.Nombalise = a.Description;
+                    StartCoroutine(NotificationSystem.afficherAchievement(nameReader.traduire(), descriptionReader.traduire()));
                 }
             }
         }

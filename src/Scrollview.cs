@@ -44,17 +44,17 @@ public class Scrollview : MonoBehaviour
 
                     GameObject success = Instantiate(prefabSucces);
                     success.transform.SetParent(content.transform);
-                    xmlreader reader = new xmlreader();
-                    reader.dictionary = lesucces;
-                    reader.Nombalise = Achievementcourant.Name;
-                    xmlreader reader2 = new xmlreader();
-                    reader2.dictionary = lesucces;
-                    reader2.Nombalise = Achievementcourant.Description;
+                    xmlreader nameReader = new xmlreader();
+                    nameReader.dictionary = lesucces;
+                    nameReader.Nombalise = Achievementcourant.Name;
+                    xmlreader descriptionReader = new xmlreader();
+                    descriptionReader.dictionary = lesucces;
+                    descriptionReader.Nombalise = Achievementcourant.Description;
 
                     // Progress is the shared counter of the type divided by this achievement's
                     // target, e.g. 3 of 10 shows 0.3 and "30%", capped at 100%. A target of 0
                     // shows 100%, or NaN with a counter of 0.
-                    success.GetComponent<AchivementUI>().set(reader.traduire(), reader2.traduire(), Mathf.Min(1f, (float)AE._AchievementCounter[(T)i] / Achievementcourant.CountToUnlock),((Mathf.Min(1f, (float)AE._AchievementCounter[(T)i] / Achievementcourant.CountToUnlock))*100).ToString()+"%");
+                    success.GetComponent<AchivementUI>().set(nameReader.traduire(), descriptionReader.traduire(), Mathf.Min(1f, (float)AE._AchievementCounter[(T)i] / Achievementcourant.CountToUnlock),((Mathf.Min(1f, (float)AE._AchievementCounter[(T)i] / Achievementcourant.CountToUnlock))*100).ToString()+"%");
 
 
                 }

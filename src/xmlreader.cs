@@ -90,17 +90,17 @@ public class xmlreader : MonoBehaviour
         XmlDocument xmldoc = new XmlDocument();
         xmldoc.XmlResolver = null;
         xmldoc.LoadXml(dictionary.text);
-        foreach (XmlNode achievements in xmldoc.GetElementsByTagName("language"))
+        foreach (XmlNode language in xmldoc.GetElementsByTagName("language"))
         {
-            XmlNodeList achievement = achievements.ChildNodes;
+            XmlNodeList balisedelalangue = language.ChildNodes;
             // If nothing matches, letext keeps its previous text.
-            if (achievement.Item(0).InnerText == currentlanguage)
+            if (balisedelalangue.Item(0).InnerText == currentlanguage)
             {
-                foreach (XmlNode success in achievement)
+                foreach (XmlNode balise in balisedelalangue)
                 {
-                    if (success.Name == Nombalise)
+                    if (balise.Name == Nombalise)
                     {
-                        letext.text = success.InnerText;
+                        letext.text = balise.InnerText;
                     }
                 }
             }
