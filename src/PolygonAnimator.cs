@@ -7,14 +7,14 @@ using UnityEngine;
 /// </summary>
 public class PolygonAnimator : MonoBehaviour
 {
-    private PolygonCollider2D PC2;
+    private PolygonCollider2D colliderActif;
     private Dictionary<string, PolygonCollider2D> lescollider = new Dictionary<string, PolygonCollider2D>();
     private string s="z6_000";
     void Awake()
     {
         // Needs at least 34 PolygonCollider2D components, in the order the index mapping below
         // expects.
-        PC2 = GetComponents<PolygonCollider2D>()[0];
+        colliderActif = GetComponents<PolygonCollider2D>()[0];
         // Index 0 is z6_0019, then 1–6 are z6_0001–z6_0006, and 7–16 are z6_0020–z6_0029.
         lescollider.Add("z6_0019", GetComponents<PolygonCollider2D>()[0]);
         for(int i=1;i<=6;i++)
@@ -60,16 +60,16 @@ public class PolygonAnimator : MonoBehaviour
     void Update()
     {
         //sur les frames correspondant a gauche et droite, on a des collider différents (c'est les collider à gauche mis a droite)
-        PC2.enabled = false;
+        colliderActif.enabled = false;
         if (!GetComponent<SpriteRenderer>().flipX)
         {
             // A sprite name not in the map throws KeyNotFoundException every frame.
-            PC2 = lescollider[GetComponent<SpriteRenderer>().sprite.name];
+            colliderActif = lescollider[GetComponent<SpriteRenderer>().sprite.name];
         }
         else
         {
-            PC2 = lescollider[GetComponent<SpriteRenderer>().sprite.name + "x"];
+            colliderActif = lescollider[GetComponent<SpriteRenderer>().sprite.name + "x"];
         }
-        PC2.enabled = true;
+        colliderActif.enabled = true;
     }
 }

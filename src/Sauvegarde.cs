@@ -128,11 +128,11 @@ public class Sauvegarde : MonoBehaviour
                 foreach (XmlNode child in XmlItem.ChildNodes)
                     if (child.Name == "Inventory")
                     {
-                        foreach(XmlNode child1 in child)
-                        if (child1.Name == nomBalise)
+                        foreach(XmlNode balise in child)
+                        if (balise.Name == nomBalise)
                         {
                            
-                                child1.InnerText = valeur;
+                                balise.InnerText = valeur;
                             
                         }
 
@@ -163,10 +163,10 @@ public class Sauvegarde : MonoBehaviour
                 foreach (XmlNode child in XmlItem.ChildNodes)
                     if (child.Name == "Inventory")
                     {
-                        foreach (XmlNode child1 in child)
-                            if (child1.Name == nomBalise)
+                        foreach (XmlNode balise in child)
+                            if (balise.Name == nomBalise)
                             {
-                                return child1.InnerText;
+                                return balise.InnerText;
                             }
                     }
             }
